@@ -1,0 +1,21 @@
+namespace Selnelin.Dominio.Entidades
+{
+    using System;
+
+    public class DLR_Nota_Fiscal_Item_Recebimento
+    {
+        public virtual string NF_Lancamento { get; set; }
+        public virtual string Codigo_Produto { get; set; }
+        public virtual decimal Quantidade_Recebida { get; set; }
+
+        public override bool Equals(object obj)
+        {
+            return base.Equals(obj);
+        }
+
+        public override int GetHashCode()
+        {
+            return NF_Lancamento.GetHashCode() ^ Codigo_Produto.GetHashCode();
+        }
+    }
+}

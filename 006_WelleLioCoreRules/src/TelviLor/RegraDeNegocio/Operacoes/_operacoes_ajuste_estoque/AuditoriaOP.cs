@@ -1,0 +1,131 @@
+using WelleLio.Dominio.Entidades;
+using WelleLio.Framework;
+using WelleLio.Framework.Repositorio;
+using NHibernate;
+using NHibernate.Criterion;
+using NHibernate.Linq;
+using NHibernate.Transform;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace WelleLio.RegraDeNegocio.Operacoes
+{
+    public class AuditoriaOP
+    {
+        public void EncerrarAuditoria(ISession sessao, AUD_Auditoria auditoria, SIS_Usuario usuarioEncerramento)
+        {
+            if (sessao.Query<AUD_Auditoria_Lote>().Where(x => x.Aberto == true && x.Auditoria == auditoria).ToList().Count > 0)
+            {
+                throw new RegraDeNegocioException("Existem lotes em aberto.");
+            }
+
+            var cs = sessao.Query<GER_Configuracao>()
+                .Where(x => x.Filial == auditoria.Filial)
+                .FirstOrDefault();
+
+            if (cs == null)
+            {
+                throw new Exception("Não foi possível recuperar as configurações da Filial");
+            }
+
+            if (cs.Inconformidade_Audit_Falta_Produto == null ||
+                cs.Inconformidade_Audit_Sobra_Produto == null ||
+                cs.Inconformidade_Audit_Produto_Nao_Consta == null)
+            {
+                throw new RegraDeNegocioException("Configurações das inconformidades não definidos");
+            }
+
+            var listInconformidades = new List<int>();
+            listInconformidades.Add(cs.Inconformidade_Audit_Falta_Produto.Id_Inconformidade);
+            listInconformidades.Add(cs.Inconformidade_Audit_Sobra_Produto.Id_Inconformidade);
+            listInconformidades.Add(cs.Inconformidade_Audit_Produto_Nao_Consta.Id_Inconformidade);
+            
+            AUD_Auditoria_Lote aliasLote = null;
+            AUD_Auditoria_Coleta aliasColeta = null;
+            AUD_Auditoria aliasAuditoria = null;
+            LGT_Produto aliasProduto = null;
+            LGT_Endereco_Estoque aliasEnderecoEstoque = null;
+            MV_Coleta modelColeta = null;
+
+            var produtosEnderecoEstoques = sessao.QueryOver<AUD_Auditoria_Coleta>(() => aliasColeta)
+                .JoinAlias(x => x.Auditoria_Lote, () => aliasLote)
+                .JoinAlias(x => x.Produto, () => aliasProduto)
+                .JoinAlias(x => x.Endereco_Estoque, () => aliasEnderecoEstoque)
+                .JoinAlias(() => aliasLote.Auditoria, () => aliasAuditoria)
+                .Where(() => aliasAuditoria.Id_Auditoria == auditoria.Id_Auditoria)
+                .SelectList(l => l.SelectGroup(() => aliasProduto.Id_Produto).WithAlias(() => modelColeta.IdProduto)
+                .SelectGroup(() => aliasEnderecoEstoque.Id_Endereco_Estoque).WithAlias(() => modelColeta.IdEnderecoEstoque)
+                .SelectSum(x => x.Quantidade).WithAlias(() => modelColeta.Quantidade))
+                .TransformUsing(Transformers.AliasToBean<MV_Coleta>())
+                .List<MV_Coleta>();
+
+            foreach (var item in sessao.Query<AUD_Auditoria_Item>().Where(x => x.Auditoria == auditoria))
+            {
+                var coleta = produtosEnderecoEstoques.Where(x => x.IdEnderecoEstoque == item.Produto_Endereco_Estoque.Endereco_Estoque.Id_Endereco_Estoque && x.IdProduto == item.Produto_Endereco_Estoque.Produto.Id_Produto).FirstOrDefault();
+                if (coleta == null)
+                {
+                    var inconformidadeGeral = new GER_Inconformidade_Geral();
+                    inconformidadeGeral.Filial = auditoria.Filial;
+                    inconformidadeGeral.Usuario_Responsavel = usuarioEncerramento;
+                    inconformidadeGeral.Id_Origem = auditoria.Id_Auditoria;
+                    inconformidadeGeral.Data_Geracao = DateTime.Now;
+                    inconformidadeGeral.Produto = item.Produto_Endereco_Estoque.Produto;
+                    inconformidadeGeral.Inconformidade = cs.Inconformidade_Audit_Falta_Produto;
+                    inconformidadeGeral.Quantidade = item.Quantidade;
+                    inconformidadeGeral.Situacao = Dominio.Enumerados.SituacaoInconformidadeGeral.Pendente;
+                    inconformidadeGeral.Tipo = Dominio.Enumerados.TipoInconformidade.Auditoria;
+                    sessao.Save(inconformidadeGeral);
+
+                    var inconformidade = new AUD_Auditoria_Inconformidade();
+                    inconformidade.Auditoria = auditoria;
+                    inconformidade.Inconformidade_Geral = inconformidadeGeral;
+                    sessao.Save(inconformidade);
+                    continue;
+                }
+                if (item.Quantidade > coleta.Quantidade)
+                {
+                    var dif = item.Quantidade - coleta.Quantidade;
+                    var inconformidadeGeral = new GER_Inconformidade_Geral();
+                    inconformidadeGeral.Filial = auditoria.Filial;
+                    inconformidadeGeral.Usuario_Responsavel = usuarioEncerramento;
+                    inconformidadeGeral.Id_Origem = auditoria.Id_Auditoria;
+                    inconformidadeGeral.Data_Geracao = DateTime.Now;
+                    inconformidadeGeral.Produto = item.Produto_Endereco_Estoque.Produto;
+                    inconformidadeGeral.Inconformidade = cs.Inconformidade_Audit_Falta_Produto;
+                    inconformidadeGeral.Quantidade = dif;
+                    inconformidadeGeral.Situacao = Dominio.Enumerados.SituacaoInconformidadeGeral.Pendente;
+                    inconformidadeGeral.Tipo = Dominio.Enumerados.TipoInconformidade.Auditoria;
+                    sessao.Save(inconformidadeGeral);
+
+                    var inconformidade = new AUD_Auditoria_Inconformidade();
+                    inconformidade.Auditoria = auditoria;
+                    inconformidade.Inconformidade_Geral = inconformidadeGeral;
+                    sessao.Save(inconformidade);
+                    continue;
+                }
+                if (coleta.Quantidade > item.Quantidade)
+                {
+                    var dif = coleta.Quantidade - item.Quantidade;
+                    var inconformidadeGeral = new GER_Inconformidade_Geral();
+                    inconformidadeGeral.Filial = auditoria.Filial;
+                    inconformidadeGeral.Usuario_Responsavel = usuarioEncerramento;
+                    inconformidadeGeral.Id_Origem = auditoria.Id_Auditoria;
+                    inconformidadeGeral.Data_Geracao = DateTime.Now;
+                    inconformidadeGeral.Produto = item.Produto_Endereco_Estoque.Produto;
+                    inconformidadeGeral.Inconformidade = cs.Inconformidade_Audit_Sobra_Produto;
+                    inconformidadeGeral.Quantidade = dif;
+                    inconformidadeGeral.Situacao = Dominio.Enumerados.SituacaoInconformidadeGeral.Pendente;
+                    inconformidadeGeral.Tipo = Dominio.Enumerados.TipoInconformidade.Auditoria;
+                    sessao.Save(inconformidadeGeral);
+
+                    var inconformidade = new AUD_Auditoria_Inconformidade();
+                    inconformidade.Auditoria = auditoria;
+                    inconformidade.Inconformidade_Geral = inconformidadeGeral;
+                    sessao.Save(inconformidade);
+                    continue;
+                }                
+            }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace WelleLio.RegraDeNegocio
+{
+    public enum TipoDeValidacao
+    {
+        AoIncluir,
+        AoAtualizar,
+        AoExcluir,
+        AoExecutar
+    }
+}

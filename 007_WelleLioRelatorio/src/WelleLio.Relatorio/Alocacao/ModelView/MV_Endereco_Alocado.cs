@@ -1,0 +1,12 @@
+using WelleLio.Dominio.Entidades;
+using WelleLio.Dominio.Enumerados;
+
+namespace WelleLio.Relatorio.Alocacao.ModelView
+{
+    public class MV_Endereco_Alocado
+    {
+        public string CodigoEndereco { get; set; }
+
+        public int Quantidade { get; set; }
+    }
+}

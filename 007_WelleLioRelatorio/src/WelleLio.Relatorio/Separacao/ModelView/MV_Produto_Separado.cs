@@ -1,0 +1,19 @@
+using WelleLio.Dominio.Entidades;
+using System;
+
+namespace WelleLio.Relatorio.Separacao.ModelView
+{
+    public class MV_Produto_Separado
+    {
+        public Int32 IdProduto { get; set; }
+
+        public string Descricao { get; set; }
+
+        public string Referencia { get; set; }
+
+        public decimal Quantidade { get; set; } 
+
+        public String Usuario { get; set; }
+
+    }
+}
