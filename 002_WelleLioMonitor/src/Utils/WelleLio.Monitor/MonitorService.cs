@@ -1,5 +1,6 @@
 using WelleLio.Dominio.Entidades;
 using WelleLio.Framework.Util;
+using WelleLio.Integracao.Models;
 using WelleLio.Integracao.SelneLin.Integradores;
 using WelleLio.Integracao.SelneLin.Models;
 using WelleLio.RegraDeNegocio.Regras.Logistica;
@@ -85,7 +86,7 @@ namespace WelleLio.Monitor
         {
             DateTime dataUltimaIntegracao = filial.Data_Hora_Ultima_Importacao_Produto ?? new DateTime();
 
-            foreach (ProdutoDN prod in ProdutoIntegracaoDN.ListarProdutos(filial.Nome_Conexao, dataUltimaIntegracao))
+            foreach (ProdutoModel prod in ProdutoIntegracaoDN.ListarProdutos(filial.Nome_Conexao, dataUltimaIntegracao))
             {
                 try
                 {
@@ -165,7 +166,7 @@ namespace WelleLio.Monitor
 
             DateTime dataUltimaIntegracao = filial.Data_Hora_Ultima_Importacao_Produto ?? new DateTime();
 
-            foreach (EstoqueDN item in ProdutoIntegracaoDN.ListarEstoques(filial.Nome_Conexao))
+            foreach (EstoqueModel item in ProdutoIntegracaoDN.ListarEstoques(filial.Nome_Conexao))
             {
                 repositorio.NovaSessao();
                 LGT_Endereco_Estoque endereco = repositorio.Consulta<LGT_Endereco_Estoque>(x => x.Codigo == item.Codigo && x.Filial == filial).FirstOrDefault();
@@ -181,7 +182,7 @@ namespace WelleLio.Monitor
                 }
             }
 
-            foreach (ProdutoEstoqueDN prodEstoqueDN in ProdutoIntegracaoDN.ListarProdutoEstoque(filial.Nome_Conexao, dataUltimaIntegracao))
+            foreach (ProdutoEstoqueModel prodEstoqueDN in ProdutoIntegracaoDN.ListarProdutoEstoque(filial.Nome_Conexao, dataUltimaIntegracao))
             {
                 repositorio.NovaSessao();
                 LGT_Produto_Filial produtoFilial = repositorio.Consulta<LGT_Produto_Filial>(x => x.Codigo_Integracao == prodEstoqueDN.CodigoProduto && x.Filial == filial).FirstOrDefault();
@@ -211,7 +212,7 @@ namespace WelleLio.Monitor
 
                         foreach (LGT_Produto_Endereco_Estoque registro in produtoEnderecos)
                         {
-                            registro.Tipo_Endereco = Dominio.Enumerados.TipoEnderecoEstoque.Auxiliar;
+                            registro.Tipo_Endereco = Dominio.Enumerados.TipoEnderecoEstoque.Reserva;
                             repositorio.Salva(registro);
                         }
                     }
@@ -243,7 +244,9 @@ namespace WelleLio.Monitor
         {
             DateTime datetimeintegracao = filial.Data_Hora_Ultima_Importacao_Nota_Fiscal ?? new DateTime();
 
-            foreach (NotaFiscalDN notaDN in NotaFiscalIntegracaoDN.ListarNotaFiscalEntrada(filial.Nome_Conexao, datetimeintegracao))
+            GER_Configuracao config = repositorio.Consulta<GER_Configuracao>(x => x.Filial == filial).FirstOrDefault();
+
+            foreach (NotaFiscalModel notaDN in NotaFiscalIntegracaoDN.ListarNotaFiscalEntrada(filial.Nome_Conexao, datetimeintegracao, config.Monitor_Validar_Tipo_Emiss_Nota, config.Monitor_Validar_Chave_Nota, config.Monitor_Sincr_Tipo_Data_Nota))
             {
                 repositorio.NovaSessao();
 
@@ -281,7 +284,7 @@ namespace WelleLio.Monitor
                             }
                             else
                             {
-                                ProdutoDN prodDN = ProdutoIntegracaoDN.RetornaProduto(filial.Nome_Conexao, item.CodigoProduto);
+                                ProdutoModel prodDN = ProdutoIntegracaoDN.RetornaProduto(filial.Nome_Conexao, item.CodigoProduto);
                                 prod1 = new LGT_Produto();
                                 prod1.Descricao = !string.IsNullOrEmpty(prodDN.Descricao) ? prodDN.Descricao.Trim() : "";
                                 prod1.Unidade_Medida = prodDN.UnidadeMedida;
@@ -311,7 +314,7 @@ namespace WelleLio.Monitor
                         LGT_Produto_Endereco_Estoque produtoEnderecoEstoque = null;
 
 
-                        foreach (ProdutoEstoqueDN produtoEstoqueDN in ProdutoIntegracaoDN.ListarEstoqueProduto(filial.Nome_Conexao, item.CodigoProduto))
+                        foreach (ProdutoEstoqueModel produtoEstoqueDN in ProdutoIntegracaoDN.ListarEstoqueProduto(filial.Nome_Conexao, item.CodigoProduto))
                         {
                             LGT_Endereco_Estoque end1 = repositorio.Consulta<LGT_Endereco_Estoque>(x => x.Codigo == produtoEstoqueDN.CodigoEstoque && x.Filial == filial).FirstOrDefault();
                             if (end1 == null)
@@ -345,7 +348,7 @@ namespace WelleLio.Monitor
 
                             foreach (LGT_Produto_Endereco_Estoque registro in produtoEnderecos)
                             {
-                                registro.Tipo_Endereco = Dominio.Enumerados.TipoEnderecoEstoque.Auxiliar;
+                                registro.Tipo_Endereco = Dominio.Enumerados.TipoEnderecoEstoque.Reserva;
                                 repositorio.Salva(registro);
                             }
                         }
@@ -373,7 +376,7 @@ namespace WelleLio.Monitor
 
             DateTime dataUltimaIntegracao = filial.Data_Hora_Ultima_Importacao_Pedido ?? new DateTime();
 
-            foreach (PedidoDN pedidoDN in PedidoIntegracaoDN.ListarPedidos(filial.Nome_Conexao, dataUltimaIntegracao))
+            foreach (PedidoModel pedidoDN in PedidoIntegracaoDN.ListarPedidos(filial.Nome_Conexao, dataUltimaIntegracao))
             {
                 repositorio.NovaSessao();
                 try
@@ -386,7 +389,7 @@ namespace WelleLio.Monitor
                     if (pedido == null)
                     {
                         pedido = new SPR_Pedido();
-                        pedido.Situacao_Seperacao = Dominio.Enumerados.SituacaoSeparacaoPedido.Aguardando;
+                        pedido.Situacao_Seperacao = Dominio.Enumerados.SituacaoSeparacaoPedido.ASeparar;
                     }
 
                     pedido.Codigo_Integracao = codigoIntegracaoConcat;
@@ -416,7 +419,7 @@ namespace WelleLio.Monitor
                             }
                             else
                             {
-                                ProdutoDN prodDN = ProdutoIntegracaoDN.RetornaProduto(filial.Nome_Conexao, item.CodigoProduto);
+                                ProdutoModel prodDN = ProdutoIntegracaoDN.RetornaProduto(filial.Nome_Conexao, item.CodigoProduto);
                                 prod1 = new LGT_Produto();
                                 prod1.Descricao = !string.IsNullOrEmpty(prodDN.Descricao) ? prodDN.Descricao.Trim() : "";
                                 prod1.Unidade_Medida = prodDN.UnidadeMedida;
@@ -443,7 +446,7 @@ namespace WelleLio.Monitor
 
                         LGT_Produto_Endereco_Estoque produtoEnderecoEstoque = null;
 
-                        foreach (ProdutoEstoqueDN produtoEstoqueDN in ProdutoIntegracaoDN.ListarEstoqueProduto(filial.Nome_Conexao, item.CodigoProduto))
+                        foreach (ProdutoEstoqueModel produtoEstoqueDN in ProdutoIntegracaoDN.ListarEstoqueProduto(filial.Nome_Conexao, item.CodigoProduto))
                         {
                             LGT_Endereco_Estoque endereco = repositorio.Consulta<LGT_Endereco_Estoque>(x => x.Codigo == produtoEstoqueDN.CodigoEstoque && x.Filial == filial).FirstOrDefault();
 
@@ -481,7 +484,7 @@ namespace WelleLio.Monitor
 
                             foreach (LGT_Produto_Endereco_Estoque registro in produtoEnderecos)
                             {
-                                registro.Tipo_Endereco = Dominio.Enumerados.TipoEnderecoEstoque.Auxiliar;
+                                registro.Tipo_Endereco = Dominio.Enumerados.TipoEnderecoEstoque.Reserva;
                                 repositorio.Salva(registro);
                             }
                         }

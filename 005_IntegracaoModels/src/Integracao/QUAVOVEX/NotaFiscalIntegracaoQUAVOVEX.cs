@@ -23,7 +23,7 @@ namespace WelleLio.Integracao.QUAVOVEX
             int.TryParse(codigoIntegracaoFilial, out codigoEmpresa);
 
 
-            ISessionFactory sessionFactory = CreateSessionFactory(nomeConexao, TipoBanco.Firebird);
+            ISessionFactory sessionFactory = CreateSessionFactory(nomeConexao, TipoBanco.QUAVOVEX);
             ISession session = sessionFactory.OpenSession();
             var empresa = session.Get<QUAVOVEX_Empresa>(codigoEmpresa);
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Selnelin.Dominio.Entidade;
 using NHibernate;
 using static WelleLio.Framework.Repositorio.Config.FluentNHConfigurationSettings;
 using WelleLio.Integracao.Models;
@@ -24,7 +23,7 @@ namespace WelleLio.Integracao.QUAVOVEX
             int.TryParse(codigoIntegracaoFilial, out codigoEmpresa);
             #endregion
 
-            ISessionFactory sessionFactory = CreateSessionFactory(nomeConexao, TipoBanco.Firebird);
+            ISessionFactory sessionFactory = CreateSessionFactory(nomeConexao, TipoBanco.QUAVOVEX);
             ISession session = sessionFactory.OpenSession();
 
             List<QUAVOVEX_Nota_Fiscal_Saida> lstNotaFiscalSaida = session.Query<QUAVOVEX_Nota_Fiscal_Saida>().Where(x => x.Data_Hora_Emissao > pDataConsulta && (x.Operacao == 1 || x.Operacao == 17 || x.Operacao == 19 || x.Operacao == 26) && x.Empresa.Codigo == codigoEmpresa).OrderBy(x => x.Data_Hora_Emissao).ToList();

@@ -22,7 +22,7 @@ namespace WelleLio.Integracao.QUAVOVEX
             int.TryParse(codigoIntegracaoFilial, out codigoEmpresa);
             #endregion
 
-            ISessionFactory sessionFactory = CreateSessionFactory(nomeConexao, TipoBanco.Firebird);
+            ISessionFactory sessionFactory = CreateSessionFactory(nomeConexao, TipoBanco.QUAVOVEX);
             ISession session = sessionFactory.OpenSession();
             RequisicaoMaterialModel model = null;
 

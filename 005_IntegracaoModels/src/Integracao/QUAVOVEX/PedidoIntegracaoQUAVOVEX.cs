@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Selnelin.Dominio.Entidade;
 using NHibernate;
-using Selnelin.Dominio.ColecaoILista;
 using static WelleLio.Framework.Repositorio.Config.FluentNHConfigurationSettings;
 using WelleLio.Integracao.Models;
 using QUAVOVEX.Dominio.Entidade;
@@ -24,7 +22,7 @@ namespace WelleLio.Integracao.QUAVOVEX
             int.TryParse(codigoIntegracaoFilial, out codigoEmpresa);
             #endregion
 
-            ISessionFactory sessionFactory = CreateSessionFactory(nomeConexao, TipoBanco.Firebird);
+            ISessionFactory sessionFactory = CreateSessionFactory(nomeConexao, TipoBanco.QUAVOVEX);
             ISession session = sessionFactory.OpenSession();
 
             List<QUAVOVEX_Pedido> lstPedidos = session.Query<QUAVOVEX_Pedido>().Where(x => x.Data_Liberacao > pDataConsulta && (x.Tipo == "M" || x.Tipo == "V") && x.Empresa.Codigo == codigoEmpresa).OrderBy(x => x.Data_Liberacao).ToList();

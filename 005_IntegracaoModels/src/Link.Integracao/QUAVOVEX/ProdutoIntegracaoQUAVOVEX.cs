@@ -15,7 +15,7 @@ namespace WelleLio.Integracao.QUAVOVEX
     {
         public static ProdutoModel RetornaProduto(String nomeConexao, String produtoCodigo)
         {
-            ISessionFactory sessionFactory = FluentNHConfigurationSettings.CreateSessionFactory(nomeConexao, FluentNHConfigurationSettings.TipoBanco.SQLServer2012);
+            ISessionFactory sessionFactory = FluentNHConfigurationSettings.CreateSessionFactory(nomeConexao, FluentNHConfigurationSettings.TipoBanco.QUAVOVEX);
             ISession session = sessionFactory.OpenSession();
             var produto = session.Query<QUAVOVEX_Produto>().Where(x => x.Codigo == produtoCodigo).FirstOrDefault();
 
@@ -54,7 +54,7 @@ namespace WelleLio.Integracao.QUAVOVEX
             Int32 codigoEmpresa = 0;
             Int32.TryParse(codigoIntegracaoFilial, out codigoEmpresa);
 
-            ISessionFactory sessionFactory = FluentNHConfigurationSettings.CreateSessionFactory(nomeConexao, FluentNHConfigurationSettings.TipoBanco.SQLServer2012);
+            ISessionFactory sessionFactory = FluentNHConfigurationSettings.CreateSessionFactory(nomeConexao, FluentNHConfigurationSettings.TipoBanco.QUAVOVEX);
             ISession session = sessionFactory.OpenSession();
 
             var query = session.Query<QUAVOVEX_Produto_Custo>().Where(x => (x.Data_Hora_Atualizacao > dataUltimaImportacao ||
@@ -93,7 +93,7 @@ namespace WelleLio.Integracao.QUAVOVEX
             Int32 codigoEmpresa = 0;
             Int32.TryParse(codigoIntegracaoFilial, out codigoEmpresa);
 
-            ISessionFactory sessionFactory = FluentNHConfigurationSettings.CreateSessionFactory(nomeConexao, FluentNHConfigurationSettings.TipoBanco.SQLServer2012);
+            ISessionFactory sessionFactory = FluentNHConfigurationSettings.CreateSessionFactory(nomeConexao, FluentNHConfigurationSettings.TipoBanco.QUAVOVEX);
             ISession session = sessionFactory.OpenSession();
             session.Clear();
 
@@ -128,7 +128,7 @@ namespace WelleLio.Integracao.QUAVOVEX
             Int32 codigoEmpresa = 0;
             Int32.TryParse(codigoIntegracaoFilial, out codigoEmpresa);
 
-            ISessionFactory sessionFactory = FluentNHConfigurationSettings.CreateSessionFactory(nomeConexao, FluentNHConfigurationSettings.TipoBanco.SQLServer2012);
+            ISessionFactory sessionFactory = FluentNHConfigurationSettings.CreateSessionFactory(nomeConexao, FluentNHConfigurationSettings.TipoBanco.QUAVOVEX);
 
             ISession session = sessionFactory.OpenSession();
             session.Clear();
@@ -203,7 +203,7 @@ namespace WelleLio.Integracao.QUAVOVEX
             Int32 codigoEmpresa = 0;
             Int32.TryParse(codigoIntegracaoFilial, out codigoEmpresa);
 
-            ISessionFactory sessionFactory = FluentNHConfigurationSettings.CreateSessionFactory(nomeConexao, FluentNHConfigurationSettings.TipoBanco.MSql);
+            ISessionFactory sessionFactory = FluentNHConfigurationSettings.CreateSessionFactory(nomeConexao, FluentNHConfigurationSettings.TipoBanco.QUAVOVEX);
 
             ISession session = sessionFactory.OpenSession();
             session.Clear();

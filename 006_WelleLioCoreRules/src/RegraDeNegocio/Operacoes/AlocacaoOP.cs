@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using WelleLio.Framework.Repositorio;
 using WelleLio.Dominio.Entidades;
-using WelleLio.Dominio.Enumerados;
+using static WelleLio.Dominio.Enumerados;
 using NHibernate.Transform;
 using NHibernate.Criterion;
 
@@ -31,7 +31,7 @@ namespace WelleLio.RegraDeNegocio.Operacoes
             alocacao.Usuario = usuario;
             alocacao.Filial = recebimento.Filial;
             alocacao.Data_Alocacao = System.DateTime.Today;
-            alocacao.Situacao = SituacaoAlocacao.Pendente;
+            alocacao.Situacao = SituacaoAlocacao.Aberta;
             alocacao.Recebimento = recebimento;
             alocacao.Observacao = string.Format("Recebimento: {0}", recebimento.Id_Recebimento);
             repositorio.Salva(alocacao);
@@ -65,7 +65,7 @@ namespace WelleLio.RegraDeNegocio.Operacoes
             alocacao.Usuario = lote.Usuario;
             alocacao.Filial = lote.Recebimento.Filial;
             alocacao.Data_Alocacao = System.DateTime.Today;
-            alocacao.Situacao = SituacaoAlocacao.Pendente;
+            alocacao.Situacao = SituacaoAlocacao.Aberta;
             alocacao.Recebimento_Lote = lote;
             alocacao.Observacao = string.Format("Recebimento: {0} Lote: {1}", lote.Recebimento.Id_Recebimento, lote.Codigo);
             repositorio.Salva(alocacao);

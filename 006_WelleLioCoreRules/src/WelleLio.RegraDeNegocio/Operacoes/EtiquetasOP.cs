@@ -1,8 +1,6 @@
 using WelleLio.Dominio;
 using WelleLio.Dominio.Entidades;
-using WelleLio.Dominio.Enumerados;
-using WelleLio.Dominio.Interface.Repositorios.Logistica;
-using WelleLio.Framework.NH.Repositorios.Logistica;
+using static WelleLio.Dominio.Enumerados;
 using WelleLio.Framework.Repositorio;
 using WelleLio.Framework.Util;
 using WelleLio.RegraDeNegocio.Regras.Logistica;
@@ -31,7 +29,7 @@ namespace WelleLio.RegraDeNegocio.Operacoes
                 string valorParametro = string.Format("<parametro{0}>", parametro.Sequencia);
                 switch (parametro.Tipo_Parametro)
                 {
-                    case TipoParametroEtiqueta.EnderecoEstoque:
+                    case TipoParametroEtiqueta.CodigoEnderecoEstoque:
                         codFonte = codFonte.Replace(valorParametro, enderecoEstoque.Codigo);
                         break;
                     case TipoParametroEtiqueta.DataHora:
@@ -59,21 +57,21 @@ namespace WelleLio.RegraDeNegocio.Operacoes
                 string valorParametro = string.Format("<parametro{0}>",parametro.Sequencia);
                 switch (parametro.Tipo_Parametro)
                 {
-                    case TipoParametroEtiqueta.CodigoBarras:
+                    case TipoParametroEtiqueta.CodigoProduto:
                         string codBarras = ProdutoRN.RetornarCodigoBarrasProduto(produto);
                         codFonte = codFonte.Replace(valorParametro, codBarras);
                         break;
-                    case TipoParametroEtiqueta.Referencia:
+                    case TipoParametroEtiqueta.ReferenciaProduto:
                         codFonte = codFonte.Replace(valorParametro, produto.Referencia.Replace(" ",""));
                         break;
-                    case TipoParametroEtiqueta.EnderecoEstoque:
+                    case TipoParametroEtiqueta.CodigoEnderecoEstoque:
                         string endereco = String.Empty;
                         var end = ProdutoRN.RetornaEnderecoEstoqueProduto(produto);
                         if(end != null )
                             endereco = end.Codigo;
                         codFonte = codFonte.Replace(valorParametro, endereco);
                         break;
-                    case TipoParametroEtiqueta.Descricao:
+                    case TipoParametroEtiqueta.DescricaoProduto:
                         string codDesc = produto.Descricao;
                         if (produto.Descricao.Contains(produto.Referencia))
                         {

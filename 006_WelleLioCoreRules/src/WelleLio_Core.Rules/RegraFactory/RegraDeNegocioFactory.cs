@@ -1,5 +1,4 @@
 using WelleLio.Dominio;
-using WelleLio.Dominio.Attribute;
 using WelleLio.Dominio.Entidades;
 using WelleLio.RegraDeNegocio.Regras;
 using System;

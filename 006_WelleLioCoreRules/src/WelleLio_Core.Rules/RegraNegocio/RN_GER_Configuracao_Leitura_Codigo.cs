@@ -293,7 +293,7 @@ namespace WelleLio.RegraDeNegocio.Regras.Logistica
         {
             IRepositorio<IEntidade> repositorio = RepositorioFactory<IEntidade>.CriarRepositorio();
 
-            var produtoEnderecoEstoque = repositorio.Consulta<LGT_Produto_Endereco_Estoque>(x => x.Produto == produto && x.Tipo_Endereco == LGT_Produto_Endereco_Estoque_Tipo_Endereco.Principal).FirstOrDefault();
+            var produtoEnderecoEstoque = repositorio.Consulta<LGT_Produto_Endereco_Estoque>(x => x.Produto == produto && x.Tipo_Endereco == Enumerados.TipoEnderecoEstoque.Principal).FirstOrDefault();
 
             if (produtoEnderecoEstoque != null)
             {

@@ -1,5 +1,4 @@
 using WelleLio.Dominio;
-using WelleLio.Dominio.Attribute;
 using WelleLio.Dominio.Entidades;
 using System.Collections.Generic;
 

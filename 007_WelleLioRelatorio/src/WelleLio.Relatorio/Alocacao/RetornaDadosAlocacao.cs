@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using NHibernate.Criterion;
 using NHibernate.Transform;
 using WelleLio.Dominio;
-using WelleLio.Dominio.Enumerados;
+using static WelleLio.Dominio.Enumerados;
 
 
 namespace WelleLio.Relatorio.Alocacao

@@ -1,4 +1,4 @@
-using WelleLio.Dominio.Entidades.Enumerados;
+using static WelleLio.Dominio.Enumerados;
 using System;
 
 namespace WelleLio.Dominio.Entidades

@@ -13,7 +13,7 @@ namespace WelleLio.Framework.Conexao
         {
             get
             {
-                return AppDomain.CurrentDomain.BaseDirectory + @"\conexoes.xml";
+                return System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "conexoes.xml");
             }
         }
 

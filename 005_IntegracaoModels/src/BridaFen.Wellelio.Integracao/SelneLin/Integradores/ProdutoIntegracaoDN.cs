@@ -1,7 +1,6 @@
 using Selnelin.Dominio.Entidades;
 using WelleLio.Framework;
 using WelleLio.Framework.Repositorio.Config;
-using WelleLio.Framework.Repositorio.Config.Conexao;
 using WelleLio.Integracao.Models;
 using NHibernate;
 using NHibernate.Criterion;
@@ -16,7 +15,7 @@ namespace WelleLio.Integracao.SelneLin.Integradores
     {
         public static ProdutoModel RetornaProduto(string nomeConexao, string produtoCodigo)
         {
-            ISessionFactory nhSessionFactory = FluentNHConfigurationSettings.CreateSessionFactory(nomeConexao, FluentNHConfigurationSettings.TipoBanco.SqlServer);
+            ISessionFactory nhSessionFactory = FluentNHConfigurationSettings.CreateSessionFactory(nomeConexao, FluentNHConfigurationSettings.TipoBanco.Selnelin);
             ProdutoModel produto = null;
 
             using (ISession session = nhSessionFactory.OpenSession())
@@ -49,7 +48,7 @@ namespace WelleLio.Integracao.SelneLin.Integradores
 
         public static List<ProdutoModel> ListarProdutos(string nomeConexao, DateTime dataHoraUltimaImportacao)
         {
-            ISessionFactory nhSessionFactory = FluentNHConfigurationSettings.CreateSessionFactory(nomeConexao, FluentNHConfigurationSettings.TipoBanco.SqlServer);
+            ISessionFactory nhSessionFactory = FluentNHConfigurationSettings.CreateSessionFactory(nomeConexao, FluentNHConfigurationSettings.TipoBanco.Selnelin);
             List<ProdutoModel> produtos = new List<ProdutoModel>();
 
             using (ISession session = nhSessionFactory.OpenSession())
@@ -84,7 +83,7 @@ namespace WelleLio.Integracao.SelneLin.Integradores
 
         public static List<EstoqueModel> ListarEstoques(string nomeConexao)
         {
-            ISessionFactory nhSessionFactory = FluentNHConfigurationSettings.CreateSessionFactory(nomeConexao, FluentNHConfigurationSettings.TipoBanco.SqlServer);
+            ISessionFactory nhSessionFactory = FluentNHConfigurationSettings.CreateSessionFactory(nomeConexao, FluentNHConfigurationSettings.TipoBanco.Selnelin);
 
             ISession session = nhSessionFactory.OpenSession();
 
@@ -107,7 +106,7 @@ namespace WelleLio.Integracao.SelneLin.Integradores
 
         public static List<ProdutoEstoqueModel> ListarEstoqueProduto(string nomeConexao, string codigoProduto)
         {
-            ISessionFactory nhSessionFactory = FluentNHConfigurationSettings.CreateSessionFactory(nomeConexao, FluentNHConfigurationSettings.TipoBanco.SqlServer);
+            ISessionFactory nhSessionFactory = FluentNHConfigurationSettings.CreateSessionFactory(nomeConexao, FluentNHConfigurationSettings.TipoBanco.Selnelin);
 
             ISession session = nhSessionFactory.OpenSession();
 
@@ -136,7 +135,7 @@ namespace WelleLio.Integracao.SelneLin.Integradores
 
         public static List<ProdutoEstoqueModel> ListarProdutoEstoque(string nomeConexao, DateTime dataUltimaImportacao)
         {
-            ISessionFactory nhSessionFactory = FluentNHConfigurationSettings.CreateSessionFactory(nomeConexao, FluentNHConfigurationSettings.TipoBanco.SqlServer);
+            ISessionFactory nhSessionFactory = FluentNHConfigurationSettings.CreateSessionFactory(nomeConexao, FluentNHConfigurationSettings.TipoBanco.Selnelin);
 
             ISession session = nhSessionFactory.OpenSession();
             session.Clear();

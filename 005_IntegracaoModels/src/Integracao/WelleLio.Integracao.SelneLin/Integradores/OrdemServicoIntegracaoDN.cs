@@ -15,7 +15,7 @@ namespace WelleLio.Integracao.SelneLin.Integradores
     {
         public static List<RequisicaoMaterialModel> ListarRequisicaoMaterial(string nomeConexao, DateTime pDataConsulta)
         {
-            var sessionFactory = FluentNHConfigurationSettings.CreateSessionFactory(nomeConexao, FluentNHConfigurationSettings.TipoBanco.Oracle);
+            var sessionFactory = FluentNHConfigurationSettings.CreateSessionFactory(nomeConexao, FluentNHConfigurationSettings.TipoBanco.Selnelin);
             var session = sessionFactory.OpenSession();
             session.Clear();
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Selnelin.Dominio.Entidades;
-using WelleLio.Dominio.Enumerados;
+using static WelleLio.Dominio.Enumerados;
 using WelleLio.Framework.Repositorio.Config;
 using NHibernate.Linq;
 using WelleLio.Integracao.Models;
@@ -16,7 +16,7 @@ namespace WelleLio.Integracao.SelneLin.Integradores
         /// </summary>
         public static List<NotaFiscalModel> ListarNotaFiscalEntrada(string nomeConexao, DateTime pDataConsulta, bool validarTipoEmissao, bool validarChaveNota, TipoDataNotaEntrada tipoDataNotaEntrada)
         {
-            var sessionFactory = FluentNHConfigurationSettings.CreateSessionFactory(nomeConexao, FluentNHConfigurationSettings.TipoBanco.Oracle);
+            var sessionFactory = FluentNHConfigurationSettings.CreateSessionFactory(nomeConexao, FluentNHConfigurationSettings.TipoBanco.Selnelin);
             var session = sessionFactory.OpenSession();
 
             DateTime pData = pDataConsulta.Date;
@@ -27,13 +27,13 @@ namespace WelleLio.Integracao.SelneLin.Integradores
             //adiciona filtro de data com base na configuração do tipo de data da nota
             switch (tipoDataNotaEntrada)
             {
-                case TipoDataNotaEntrada.DataCadastro:
+                case TipoDataNotaEntrada.Cadastro:
                     notaFiscalQuery = notaFiscalQuery.Where(x => x.Data_Cadastro >= pData);
                     break;
-                case TipoDataNotaEntrada.DataEmissao:
+                case TipoDataNotaEntrada.Emissao:
                     notaFiscalQuery = notaFiscalQuery.Where(x => x.Data_Emissao >= pData);
                     break;
-                case TipoDataNotaEntrada.DataEntrada:
+                case TipoDataNotaEntrada.Entrada:
                     notaFiscalQuery = notaFiscalQuery.Where(x => x.Data_Entrada >= pData);
                     break;
                 default:

@@ -14,7 +14,7 @@ namespace WelleLio.Integracao.SelneLin.Integradores
     {
         public static List<PedidoModel> ListarNotasFiscaisSaida(string nomeConexao,DateTime pDataConsulta)
         {
-            var sessionFactory = FluentNHConfigurationSettings.CreateSessionFactory(nomeConexao, FluentNHConfigurationSettings.TipoBanco.Oracle);
+            var sessionFactory = FluentNHConfigurationSettings.CreateSessionFactory(nomeConexao, FluentNHConfigurationSettings.TipoBanco.Selnelin);
             var session = sessionFactory.OpenSession();
 
             var listaNS = session.Query<DLR_Nota_Fiscal_Saida>()

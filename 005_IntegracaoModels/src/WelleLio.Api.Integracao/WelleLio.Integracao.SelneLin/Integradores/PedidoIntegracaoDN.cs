@@ -12,7 +12,7 @@ namespace WelleLio.Integracao.SelneLin.Integradores
     {
         public static List<PedidoModel> ListarPedidos(string nomeConexao, DateTime pDataConsulta)
         {
-            var sessionFactory = FluentNHConfigurationSettings.CreateSessionFactory(nomeConexao, FluentNHConfigurationSettings.TipoBanco.Oracle);
+            var sessionFactory = FluentNHConfigurationSettings.CreateSessionFactory(nomeConexao, FluentNHConfigurationSettings.TipoBanco.Selnelin);
             var session = sessionFactory.OpenSession();
 
             DateTime pData = pDataConsulta.Date;

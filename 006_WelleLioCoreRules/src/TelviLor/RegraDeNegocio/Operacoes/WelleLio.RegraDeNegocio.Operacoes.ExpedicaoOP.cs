@@ -4,7 +4,7 @@ using System.Linq;
 using WelleLio.Dominio.Entidades;
 using NHibernate;
 using NHibernate.Linq;
-using WelleLio.Dominio.Enumerados;
+using static WelleLio.Dominio.Enumerados;
 using WelleLio.Framework.Repositorio;
 using WelleLio.Dominio;
 using WelleLio.Framework;
@@ -80,7 +80,7 @@ namespace WelleLio.RegraDeNegocio.Operacoes
                             inconformidadeGeral.Produto = coleta.Produto;
                             inconformidadeGeral.Quantidade = dif;
                             inconformidadeGeral.Data_Geracao = DateTime.Now;
-                            inconformidadeGeral.Situacao = SituacaoInconformidadeGeral.Pendente;
+                            inconformidadeGeral.Situacao = SituacaoInconformidadeGeral.Aberto;
                             inconformidadeGeral.Tipo = TipoInconformidade.Recebimento;
                             inconformidadeGeral.Id_Origem = conferenciaExpedicao.Id_Expedicao;
                             inconformidadeGeral.Usuario_Responsavel = usuarioEncerramento;
@@ -101,7 +101,7 @@ namespace WelleLio.RegraDeNegocio.Operacoes
                         inconformidadeGeral.Produto = coleta.Produto;
                         inconformidadeGeral.Quantidade = coleta.Quantidade;
                         inconformidadeGeral.Data_Geracao = DateTime.Now;
-                        inconformidadeGeral.Situacao = SituacaoInconformidadeGeral.Pendente;
+                        inconformidadeGeral.Situacao = SituacaoInconformidadeGeral.Aberto;
                         inconformidadeGeral.Tipo = TipoInconformidade.Recebimento;
                         inconformidadeGeral.Id_Origem = conferenciaExpedicao.Id_Expedicao;
                         inconformidadeGeral.Usuario_Responsavel = usuarioEncerramento;
@@ -136,7 +136,7 @@ namespace WelleLio.RegraDeNegocio.Operacoes
                         inconformidadeGeral.Produto = item.Produto_Endereco_Estoque.Produto;
                         inconformidadeGeral.Quantidade = item.Quantidade;
                         inconformidadeGeral.Data_Geracao = DateTime.Now;
-                        inconformidadeGeral.Situacao = SituacaoInconformidadeGeral.Pendente;
+                        inconformidadeGeral.Situacao = SituacaoInconformidadeGeral.Aberto;
                         inconformidadeGeral.Tipo = TipoInconformidade.Recebimento;
                         inconformidadeGeral.Id_Origem = conferenciaExpedicao.Id_Expedicao;
                         inconformidadeGeral.Usuario_Responsavel = usuarioEncerramento;

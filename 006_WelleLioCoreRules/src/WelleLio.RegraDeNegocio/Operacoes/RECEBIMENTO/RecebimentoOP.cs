@@ -1,5 +1,5 @@
 using WelleLio.Dominio.Entidades;
-using WelleLio.Dominio.Enumerados;
+using static WelleLio.Dominio.Enumerados;
 using WelleLio.Framework.Repositorio;
 using WelleLio.Framework.Repositorio.Config;
 using NHibernate;
@@ -104,8 +104,8 @@ namespace WelleLio.RegraDeNegocio.Operacoes
                         inconsistencia.Produto = produto;
                         inconsistencia.Quantidade = difSobra;
                         inconsistencia.Data_Geracao = DateTime.Now;
-                        inconsistencia.Situacao = SituacaoInconformidadeGeral.ABERTA;
-                        inconsistencia.Tipo = TipoInconformidade.ERP;
+                        inconsistencia.Situacao = SituacaoInconformidadeGeral.Aberto;
+                        inconsistencia.Tipo = TipoInconformidade.Recebimento;
                         inconsistencia.Usuario_Responsavel = usuarioEncerramento;
                         inconsistencia.Id_Origem = recebimento.Id_Recebimento;
 
@@ -125,8 +125,8 @@ namespace WelleLio.RegraDeNegocio.Operacoes
                         inconsistencia.Produto = produto;
                         inconsistencia.Quantidade = difFalta;
                         inconsistencia.Data_Geracao = DateTime.Now;
-                        inconsistencia.Situacao = SituacaoInconformidadeGeral.ABERTA;
-                        inconsistencia.Tipo = TipoInconformidade.ERP;
+                        inconsistencia.Situacao = SituacaoInconformidadeGeral.Aberto;
+                        inconsistencia.Tipo = TipoInconformidade.Recebimento;
                         inconsistencia.Usuario_Responsavel = usuarioEncerramento;
                         inconsistencia.Id_Origem = recebimento.Id_Recebimento;
 
@@ -145,8 +145,8 @@ namespace WelleLio.RegraDeNegocio.Operacoes
                     inconsistencia.Produto = produto;
                     inconsistencia.Quantidade = item.Quantidade;
                     inconsistencia.Data_Geracao = DateTime.Now;
-                    inconsistencia.Situacao = SituacaoInconformidadeGeral.ABERTA;
-                    inconsistencia.Tipo = TipoInconformidade.ERP;
+                    inconsistencia.Situacao = SituacaoInconformidadeGeral.Aberto;
+                    inconsistencia.Tipo = TipoInconformidade.Recebimento;
                     inconsistencia.Usuario_Responsavel = usuarioEncerramento;
                     inconsistencia.Id_Origem = recebimento.Id_Recebimento;
 
@@ -175,8 +175,8 @@ namespace WelleLio.RegraDeNegocio.Operacoes
                         inconsistencia.Produto = produto;
                         inconsistencia.Quantidade = item.Quantidade;
                         inconsistencia.Data_Geracao = DateTime.Now;
-                        inconsistencia.Situacao = SituacaoInconformidadeGeral.ABERTA;
-                        inconsistencia.Tipo = TipoInconformidade.ERP;
+                        inconsistencia.Situacao = SituacaoInconformidadeGeral.Aberto;
+                        inconsistencia.Tipo = TipoInconformidade.Recebimento;
                         inconsistencia.Usuario_Responsavel = usuarioEncerramento;
                         inconsistencia.Id_Origem = recebimento.Id_Recebimento;
                         sessao.SaveOrUpdate(inconsistencia);
@@ -211,7 +211,7 @@ namespace WelleLio.RegraDeNegocio.Operacoes
             recebimento.Data_Conferencia = DateTime.Today;
             recebimento.Usuario = usuario;
             recebimento.Filial = romaneioCarga.Filial;
-            recebimento.Situacao = SituacaoRecebimento.EmConferencia;
+            recebimento.Situacao = SituacaoRecebimento.Aberto;
             recebimento.Data_Hora_Inicio = DateTime.Now;
             repositorio.Salva(recebimento);
 
@@ -246,7 +246,7 @@ namespace WelleLio.RegraDeNegocio.Operacoes
 
             switch (recebimento.Filial.Integracao_Erp)
             {
-                case IntegracaoERP.SELNELIN:
+                case IntegracaoERP.SelneLin:
                     EfetuarRecebimentoSelneLin(sessao, recebimento);
                     return;
                 case IntegracaoERP.QUAVOVEX:
@@ -263,7 +263,7 @@ namespace WelleLio.RegraDeNegocio.Operacoes
 
             if (config == null)
             {
-                throw new Exception("Não foi possível recuperar as configurações da Filial -> " + recebimento.Filial.Codigo_Integracao + " - " + recebimento.Filial.Nome);
+                throw new Exception("Não foi possível recuperar as configurações da Filial -> " + recebimento.Filial.Codigo_Integracao + " - " + recebimento.Filial.Nome_Fantasia);
             }
 
             RCB_Recebimento_Lote aliasLote = null;
@@ -332,9 +332,9 @@ namespace WelleLio.RegraDeNegocio.Operacoes
                             MV_RecebimentoErp recItemErp = new MV_RecebimentoErp();
 
                             var nota = sessao.Get<FIS_Nota_Fiscal>(itemNota.IdNota);
-                            recItemErp.NF_Lancamento = nota.ErpNotaId;
+                            recItemErp.NF_Lancamento = nota.Codigo_Integracao;
 
-                            recItemErp.Codigo_Produto = config.No_Gera_Inconformidade.Any(x => x.Id_Produto == produto.Id_Produto) ? produto.Codigo : produto.Codigo_Integracao;
+                            recItemErp.Codigo_Produto = prodFilial.Codigo_Integracao;
 
                             if (quantidade_receb == itemNota.Quantidade)
                             {
@@ -364,7 +364,7 @@ namespace WelleLio.RegraDeNegocio.Operacoes
         {
             var listRecErp = CarregarItensRecebimentos(sessao, recebimento);
 
-            var sessionF = FluentNHConfigurationSettings.CreateSessionFactory(recebimento.Filial.Nome_Conexao, TipoBanco.SELNELIN);
+            var sessionF = FluentNHConfigurationSettings.CreateSessionFactory(recebimento.Filial.Nome_Conexao, TipoBanco.Selnelin);
             var sessionErp = sessionF.OpenSession();
             using (var transErp = sessionErp.BeginTransaction())
             {

@@ -1,5 +1,5 @@
 using WelleLio.Dominio.Entidades;
-using WelleLio.Dominio.Enumerados;
+using static WelleLio.Dominio.Enumerados;
 
 namespace WelleLio.Relatorio.Alocacao.ModelView
 {

@@ -1,6 +1,6 @@
 using WelleLio.Dominio;
 using WelleLio.Dominio.Entidades;
-using WelleLio.Dominio.Enumerados;
+using static WelleLio.Dominio.Enumerados;
 using System;
 
 namespace WelleLio.Relatorio.Separacao.ModelView

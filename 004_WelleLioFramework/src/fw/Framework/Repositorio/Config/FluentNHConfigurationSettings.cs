@@ -9,7 +9,6 @@ using FluentNHibernate.Cfg.Db;
 using System.Reflection;
 using NHibernate.Cfg;
 using WelleLio.Framework.Conexao;
-using WelleLio.Framework.Repositorio.Config.Mapeamento;
 
 namespace WelleLio.Framework.Repositorio.Config
 {

@@ -73,7 +73,7 @@ namespace WelleLio.RegraDeNegocio.Operacoes
                     inconformidadeGeral.Produto = item.Produto_Endereco_Estoque.Produto;
                     inconformidadeGeral.Inconformidade = cs.Inconformidade_Audit_Falta_Produto;
                     inconformidadeGeral.Quantidade = item.Quantidade;
-                    inconformidadeGeral.Situacao = Dominio.Enumerados.SituacaoInconformidadeGeral.Pendente;
+                    inconformidadeGeral.Situacao = Dominio.Enumerados.SituacaoInconformidadeGeral.Aberto;
                     inconformidadeGeral.Tipo = Dominio.Enumerados.TipoInconformidade.Auditoria;
                     sessao.Save(inconformidadeGeral);
 
@@ -94,7 +94,7 @@ namespace WelleLio.RegraDeNegocio.Operacoes
                     inconformidadeGeral.Produto = item.Produto_Endereco_Estoque.Produto;
                     inconformidadeGeral.Inconformidade = cs.Inconformidade_Audit_Falta_Produto;
                     inconformidadeGeral.Quantidade = dif;
-                    inconformidadeGeral.Situacao = Dominio.Enumerados.SituacaoInconformidadeGeral.Pendente;
+                    inconformidadeGeral.Situacao = Dominio.Enumerados.SituacaoInconformidadeGeral.Aberto;
                     inconformidadeGeral.Tipo = Dominio.Enumerados.TipoInconformidade.Auditoria;
                     sessao.Save(inconformidadeGeral);
 
@@ -115,7 +115,7 @@ namespace WelleLio.RegraDeNegocio.Operacoes
                     inconformidadeGeral.Produto = item.Produto_Endereco_Estoque.Produto;
                     inconformidadeGeral.Inconformidade = cs.Inconformidade_Audit_Sobra_Produto;
                     inconformidadeGeral.Quantidade = dif;
-                    inconformidadeGeral.Situacao = Dominio.Enumerados.SituacaoInconformidadeGeral.Pendente;
+                    inconformidadeGeral.Situacao = Dominio.Enumerados.SituacaoInconformidadeGeral.Aberto;
                     inconformidadeGeral.Tipo = Dominio.Enumerados.TipoInconformidade.Auditoria;
                     sessao.Save(inconformidadeGeral);
 

@@ -1,0 +1,6 @@
+namespace WelleLio.Dominio
+{
+    public interface IEntidade
+    {
+    }
+}

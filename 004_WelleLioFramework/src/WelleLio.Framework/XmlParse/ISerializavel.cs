@@ -1,0 +1,6 @@
+namespace WelleLio.Framework.XmlParse
+{
+    public interface ISerializavel
+    {
+    }
+}
