@@ -583,12 +583,11 @@ namespace WelleLio.Framework.Repositorio
             pagina = pagina > 0 ? pagina : 1;
             numRegistros = numRegistros > 0 ? numRegistros : 25;
 
-            if (pagina > 1)
-                query.Skip((pagina - 1) * numRegistros);
+            query.Skip((pagina - 1) * numRegistros);
 
             query.Take(numRegistros);
 
-            if (query.RowCount() == 0 && pagina > 1)
+            if (query.RowCount() <= (pagina - 1) * numRegistros && pagina > 1)
             {
                 pagina--;
                 return Consulta(query, numRegistros, ref pagina);
@@ -602,12 +601,11 @@ namespace WelleLio.Framework.Repositorio
             pagina = pagina > 0 ? pagina : 1;
             numRegistros = numRegistros > 0 ? numRegistros : 25;
 
-            if (pagina > 1)
-                query.Skip((pagina - 1) * numRegistros);
+            query.Skip((pagina - 1) * numRegistros);
 
             query.Take(numRegistros);
 
-            if (query.RowCount() == 0 && pagina > 1)
+            if (query.RowCount() <= (pagina - 1) * numRegistros && pagina > 1)
             {
                 pagina--;
                 return Consulta<T2>(query, numRegistros, ref pagina);
