@@ -42,17 +42,12 @@ namespace WelleLio.Monitor.Tests
     {
         private readonly RepositorioNHibernate<IEntidade> rep = RepositorioFactory<IEntidade>.CriarRepositorioNHibernate();
 
-        private LGT_Endereco_Estoque Endereco(PES_Filial filial, string codigo)
-        {
-            return rep.Salva(new LGT_Endereco_Estoque { Filial = filial, Codigo = codigo, Descricao = codigo });
-        }
-
         [Fact]
         public void SalvaRetornaConsultaOrdenaExcluiEExecutaSql()
         {
             var filial = Dados.NovaFilial();
-            var b = Endereco(filial, "B-01");
-            var a = Endereco(filial, "A-01");
+            var b = Dados.NovoEndereco(filial, "B-01");
+            var a = Dados.NovoEndereco(filial, "A-01");
             rep.NovaSessao();
 
             Assert.Equal("B-01", rep.Retorna<LGT_Endereco_Estoque>(b.Id_Endereco_Estoque).Codigo);
@@ -74,7 +69,7 @@ namespace WelleLio.Monitor.Tests
         {
             var filial = Dados.NovaFilial();
             foreach (var codigo in new[] { "A", "B", "C" })
-                Endereco(filial, codigo);
+                Dados.NovoEndereco(filial, codigo);
 
             IQueryOver<LGT_Endereco_Estoque, LGT_Endereco_Estoque> Consulta() =>
                 rep.RepositorioSession.QueryOver<LGT_Endereco_Estoque>().Where(x => x.Filial == filial).OrderBy(x => x.Codigo).Asc;

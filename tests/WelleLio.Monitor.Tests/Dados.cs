@@ -33,6 +33,27 @@ namespace WelleLio.Monitor.Tests
             });
         }
 
+        public static SIS_Usuario NovoUsuario(PES_Filial filial)
+        {
+            var perfil = Repositorio.Salva(new SIS_Perfil_Usuario { Nome = "Conferente" });
+            return Repositorio.Salva(new SIS_Usuario { Filial = filial, Perfil_Usuario = perfil, Nome = "Conferente", Login = Unico("u") });
+        }
+
+        public static GER_Inconformidade NovaInconformidade(string descricao, Enumerados.TipoInconformidade tipo)
+        {
+            return Repositorio.Salva(new GER_Inconformidade { Descricao = descricao, Tipo = tipo });
+        }
+
+        public static LGT_Produto_Endereco_Estoque NovoEstoque(LGT_Produto produto, LGT_Endereco_Estoque endereco, decimal quantidade, Enumerados.TipoEnderecoEstoque tipo = Enumerados.TipoEnderecoEstoque.Principal)
+        {
+            return Repositorio.Salva(new LGT_Produto_Endereco_Estoque { Produto = produto, Endereco_Estoque = endereco, Quantidade = quantidade, Tipo_Endereco = tipo });
+        }
+
+        public static LGT_Endereco_Estoque NovoEndereco(PES_Filial filial, string codigo)
+        {
+            return Repositorio.Salva(new LGT_Endereco_Estoque { Filial = filial, Codigo = codigo, Descricao = codigo });
+        }
+
         public static LGT_Produto NovoProduto(PES_Filial filial, string codigo, string referencia = null)
         {
             var produto = Repositorio.Salva(new LGT_Produto { Descricao = "Produto " + codigo, Referencia = referencia ?? codigo, Unidade_Medida = "UN" });
@@ -41,9 +62,22 @@ namespace WelleLio.Monitor.Tests
             return produto;
         }
 
+        /// <summary>Produto no ERP, com estoque PE no local informado</summary>
+        public static void ProdutoErp(string codigo, string descricao, string local = null, decimal quantidade = 0)
+        {
+            Erp("insert into ger_pd (pd_cd, pd_ds, pd_unid, pd_dtcad, pd_referencia) values ('" + codigo + "', '" + descricao + "', 'UN', now() - interval '1 minute', 'R" + codigo + "')");
+            if (local == null)
+                return;
+            Erp("insert into tab_est values ('PE', 'Pecas', 'PE') on conflict do nothing");
+            Erp("insert into ead_pdloc values ('" + local + "', 'Local " + local + "') on conflict do nothing");
+            Erp("insert into ger_pde values ('" + codigo + "', 'PE', '" + local + "', " + quantidade + ", 0, now(), null)");
+        }
+
         /// <summary>Executa SQL no banco do ERP (stand-in do Selnelin)</summary>
         public static void Erp(string sql)
         {
+            // a fábrica do ERP procura os mapeamentos de Selnelin.Dominio entre os assemblies já carregados
+            Assert.NotNull(typeof(Selnelin.Dominio.Entidades.DLR_Produto).Assembly);
             using (var sessao = FluentNHConfigurationSettings.CreateSessionFactory(ConexaoErp, FluentNHConfigurationSettings.TipoBanco.Selnelin).OpenSession())
             {
                 sessao.CreateSQLQuery(sql).ExecuteUpdate();

@@ -68,6 +68,7 @@ namespace WelleLio.Framework.Repositorio
                 catch (Exception ex)
                 {
                     trans.Rollback();
+                    session.Close();
                     FileLog.GravarLog(ex, "Salva");
                     throw;
                 }
@@ -95,6 +96,7 @@ namespace WelleLio.Framework.Repositorio
                 catch (Exception ex)
                 {
                     trans.Rollback();
+                    session.Close();
                     FileLog.GravarLog(ex, "Salva");
                     throw;
                 }

@@ -161,6 +161,8 @@ namespace WelleLio.Framework.Repositorio.Config
                 ListSessionFactory = new List<SessionFactory>();
             }
 
+            ListSessionFactory.RemoveAll(x => x.ISessionFactory.IsClosed);
+
             SessionFactory sessionFactory = ListSessionFactory.Where(x => x.NomeConexao == nomeConexao).FirstOrDefault();
 
             if (sessionFactory != null)
@@ -266,6 +268,8 @@ namespace WelleLio.Framework.Repositorio.Config
             {
                 ListSessionFactory = new List<SessionFactory>();
             }
+
+            ListSessionFactory.RemoveAll(x => x.ISessionFactory.IsClosed);
 
             SessionFactory sessionFactory = ListSessionFactory.Where(x => x.NomeConexao == nomeConexao).FirstOrDefault();
 
