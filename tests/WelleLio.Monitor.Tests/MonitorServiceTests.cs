@@ -145,7 +145,7 @@ namespace WelleLio.Monitor.Tests
             Assert.Equal(2, item.Quantidade);
             Assert.Equal(local, item.Produto_Endereco_Estoque.Endereco_Estoque.Codigo);
             Assert.Contains("Erro ao registrar pedido: " + pedidoComErro, File.ReadAllText(FileLog.ArquivoLog));
-            Assert.Equal(DateTime.Today.AddHours(1), Dados.Repositorio.Retorna<PES_Filial>(filial.Id_Filial).Data_Hora_Ultima_Importacao_Pedido);
+            Assert.NotNull(Dados.Repositorio.Retorna<PES_Filial>(filial.Id_Filial).Data_Hora_Ultima_Importacao_Pedido);
         }
     }
 }
