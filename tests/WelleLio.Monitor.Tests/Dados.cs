@@ -62,6 +62,18 @@ namespace WelleLio.Monitor.Tests
             return produto;
         }
 
+        /// <summary>Roda a operação numa sessão própria, como o front end, e confirma a transação</summary>
+        public static void NaSessao(Action<NHibernate.ISession> operacao)
+        {
+            using (var sessao = ConfigSingleton.GetInstancia().SessionFactory.OpenSession())
+            using (var transacao = sessao.BeginTransaction())
+            {
+                operacao(sessao);
+                transacao.Commit();
+            }
+            Repositorio.NovaSessao();
+        }
+
         /// <summary>Produto no ERP, com estoque PE no local informado</summary>
         public static void ProdutoErp(string codigo, string descricao, string local = null, decimal quantidade = 0)
         {

@@ -7,7 +7,6 @@ using NHibernate;
 using Xunit;
 using WelleLio.Dominio;
 using WelleLio.Dominio.Entidades;
-using WelleLio.Framework.Repositorio.Config;
 using WelleLio.RegraDeNegocio;
 using WelleLio.RegraDeNegocio.Operacoes;
 using WelleLio.RegraDeNegocio.Regras.Geral;
@@ -18,17 +17,6 @@ namespace WelleLio.Monitor.Tests
 {
     public class ExpedicaoAuditoriaOPTests
     {
-        private static void NaSessao(Action<ISession> operacao)
-        {
-            using (ISession sessao = ConfigSingleton.GetInstancia().SessionFactory.OpenSession())
-            using (ITransaction transacao = sessao.BeginTransaction())
-            {
-                operacao(sessao);
-                transacao.Commit();
-            }
-            Dados.Repositorio.NovaSessao();
-        }
-
         private static string Descrever(GER_Inconformidade_Geral x)
         {
             return x.Inconformidade.Descricao + " " + x.Produto.Referencia.Substring(0, 1) + " " + decimal.ToInt32(x.Quantidade);
@@ -55,7 +43,7 @@ namespace WelleLio.Monitor.Tests
             Dados.Repositorio.Salva(new EXP_Expedicao_Coleta { Expedicao = expedicao, Produto = n, Quantidade = 1 });
 
             for (int vez = 0; vez < 2; vez++)
-                NaSessao(sessao => new ExpedicaoOP().EncerarConferencia(sessao, sessao.Get<EXP_Expedicao>(expedicao.Id_Expedicao), usuario));
+                Dados.NaSessao(sessao => new ExpedicaoOP().EncerarConferencia(sessao, sessao.Get<EXP_Expedicao>(expedicao.Id_Expedicao), usuario));
 
             Assert.Equal(new[] { "Falta A 2", "Falta B 2", "Nao consta N 1" },
                 Dados.Repositorio.Consulta<EXP_Expedicao_Inconformidade>(x => x.Expedicao == expedicao).ToList().Select(x => Descrever(x.Inconformidade_Geral)).OrderBy(x => x));
@@ -87,17 +75,17 @@ namespace WelleLio.Monitor.Tests
             Dados.Repositorio.Salva(new AUD_Auditoria_Coleta { Auditoria_Lote = lote, Endereco_Estoque = e2, Produto = z, Quantidade = 3 });
 
             Assert.Equal("Existem lotes em aberto.", Assert.Throws<RegraDeNegocioException>(() =>
-                NaSessao(sessao => new AuditoriaOP().EncerrarAuditoria(sessao, sessao.Get<AUD_Auditoria>(auditoria.Id_Auditoria), usuario))).Message);
+                Dados.NaSessao(sessao => new AuditoriaOP().EncerrarAuditoria(sessao, sessao.Get<AUD_Auditoria>(auditoria.Id_Auditoria), usuario))).Message);
 
             lote.Aberto = false;
             Dados.Repositorio.Salva(lote);
-            NaSessao(sessao => new AuditoriaOP().EncerrarAuditoria(sessao, sessao.Get<AUD_Auditoria>(auditoria.Id_Auditoria), usuario));
+            Dados.NaSessao(sessao => new AuditoriaOP().EncerrarAuditoria(sessao, sessao.Get<AUD_Auditoria>(auditoria.Id_Auditoria), usuario));
             Assert.Equal(new[] { "Falta X 1", "Falta X 2", "Sobra Y 2" },
                 Dados.Repositorio.Consulta<AUD_Auditoria_Inconformidade>(i => i.Auditoria == auditoria).ToList().Select(i => Descrever(i.Inconformidade_Geral)).OrderBy(i => i));
 
             Dados.Repositorio.Exclui(Dados.Repositorio.Retorna<GER_Configuracao>(config.Id_Configuracao));
             Assert.Equal("Não foi possível recuperar as configurações da Filial", Assert.Throws<Exception>(() =>
-                NaSessao(sessao => new AuditoriaOP().EncerrarAuditoria(sessao, sessao.Get<AUD_Auditoria>(auditoria.Id_Auditoria), usuario))).Message);
+                Dados.NaSessao(sessao => new AuditoriaOP().EncerrarAuditoria(sessao, sessao.Get<AUD_Auditoria>(auditoria.Id_Auditoria), usuario))).Message);
         }
     }
 

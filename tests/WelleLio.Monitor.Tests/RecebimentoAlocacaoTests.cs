@@ -64,16 +64,10 @@ namespace WelleLio.Monitor.Tests
             return Dados.NovoProduto(Filial, Dados.Unico(nome));
         }
 
-        /// <summary>Roda a operação numa sessão própria, como o front end, e confirma a transação</summary>
+        /// <summary>Roda a operação com o recebimento carregado na sessão própria</summary>
         public void NaSessao(Action<ISession, RCB_Recebimento> operacao)
         {
-            using (ISession sessao = ConfigSingleton.GetInstancia().SessionFactory.OpenSession())
-            using (ITransaction transacao = sessao.BeginTransaction())
-            {
-                operacao(sessao, sessao.Get<RCB_Recebimento>(Recebimento.Id_Recebimento));
-                transacao.Commit();
-            }
-            Dados.Repositorio.NovaSessao();
+            Dados.NaSessao(sessao => operacao(sessao, sessao.Get<RCB_Recebimento>(Recebimento.Id_Recebimento)));
         }
 
         public string[] Inconformidades()
