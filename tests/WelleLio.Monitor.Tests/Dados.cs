@@ -62,6 +62,12 @@ namespace WelleLio.Monitor.Tests
             return produto;
         }
 
+        /// <summary>"Descrição inicial-da-referência quantidade" de uma inconformidade, para comparar listas</summary>
+        public static string Descrever(GER_Inconformidade_Geral x)
+        {
+            return x.Inconformidade.Descricao + " " + x.Produto.Referencia.Substring(0, 1) + " " + decimal.ToInt32(x.Quantidade);
+        }
+
         /// <summary>Roda a operação numa sessão própria, como o front end, e confirma a transação</summary>
         public static void NaSessao(Action<NHibernate.ISession> operacao)
         {

@@ -17,11 +17,6 @@ namespace WelleLio.Monitor.Tests
 {
     public class ExpedicaoAuditoriaOPTests
     {
-        private static string Descrever(GER_Inconformidade_Geral x)
-        {
-            return x.Inconformidade.Descricao + " " + x.Produto.Referencia.Substring(0, 1) + " " + decimal.ToInt32(x.Quantidade);
-        }
-
         [Fact]
         public void ConferenciaDaExpedicaoGeraFaltaENaoConstaESubstituiAsAnteriores()
         {
@@ -46,7 +41,7 @@ namespace WelleLio.Monitor.Tests
                 Dados.NaSessao(sessao => new ExpedicaoOP().EncerarConferencia(sessao, sessao.Get<EXP_Expedicao>(expedicao.Id_Expedicao), usuario));
 
             Assert.Equal(new[] { "Falta A 2", "Falta B 2", "Nao consta N 1" },
-                Dados.Repositorio.Consulta<EXP_Expedicao_Inconformidade>(x => x.Expedicao == expedicao).ToList().Select(x => Descrever(x.Inconformidade_Geral)).OrderBy(x => x));
+                Dados.Repositorio.Consulta<EXP_Expedicao_Inconformidade>(x => x.Expedicao == expedicao).ToList().Select(x => Dados.Descrever(x.Inconformidade_Geral)).OrderBy(x => x));
             Assert.Throws<RegraDeNegocioException>(() => new ExpedicaoOP().EncerarConferencia(null, null, usuario));
         }
 
@@ -81,7 +76,7 @@ namespace WelleLio.Monitor.Tests
             Dados.Repositorio.Salva(lote);
             Dados.NaSessao(sessao => new AuditoriaOP().EncerrarAuditoria(sessao, sessao.Get<AUD_Auditoria>(auditoria.Id_Auditoria), usuario));
             Assert.Equal(new[] { "Falta X 1", "Falta X 2", "Sobra Y 2" },
-                Dados.Repositorio.Consulta<AUD_Auditoria_Inconformidade>(i => i.Auditoria == auditoria).ToList().Select(i => Descrever(i.Inconformidade_Geral)).OrderBy(i => i));
+                Dados.Repositorio.Consulta<AUD_Auditoria_Inconformidade>(i => i.Auditoria == auditoria).ToList().Select(i => Dados.Descrever(i.Inconformidade_Geral)).OrderBy(i => i));
 
             Dados.Repositorio.Exclui(Dados.Repositorio.Retorna<GER_Configuracao>(config.Id_Configuracao));
             Assert.Equal("Não foi possível recuperar as configurações da Filial", Assert.Throws<Exception>(() =>

@@ -73,7 +73,7 @@ namespace WelleLio.Monitor.Tests
         public string[] Inconformidades()
         {
             return Dados.Repositorio.Consulta<RCB_Recebimento_Inconformidade>(x => x.Recebimento == Recebimento).ToList()
-                .Select(x => x.Inconformidade_Geral.Inconformidade.Descricao + " " + x.Inconformidade_Geral.Produto.Referencia.Substring(0, 1) + " " + decimal.ToInt32(x.Inconformidade_Geral.Quantidade))
+                .Select(x => Dados.Descrever(x.Inconformidade_Geral))
                 .OrderBy(x => x).ToArray();
         }
     }
