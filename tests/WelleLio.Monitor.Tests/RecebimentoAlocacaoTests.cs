@@ -144,6 +144,8 @@ namespace WelleLio.Monitor.Tests
             c.Nota(n2, (a, 4));
             c.Lote(false, (a, 6));
             Dados.Erp("insert into ger_nfec values ('" + n1 + "', '" + codigo + "', null), ('" + n2 + "', '" + codigo + "', null)");
+            c.NaSessao((sessao, recebimento) => new RecebimentoOP().EncerarConferencia(sessao, recebimento, c.Usuario));
+            Assert.Equal(new[] { "Falta A 2" }, c.Inconformidades());
 
             c.NaSessao((sessao, recebimento) => new RecebimentoOP().EfetuarRecebimentoErp(sessao, recebimento));
             Assert.Equal(new decimal?[] { 2, 4 }, QuantidadesErp(n1, n2));

@@ -305,12 +305,12 @@ namespace WelleLio.RegraDeNegocio.Operacoes
             {
                 LGT_Produto produto = sessao.Get<LGT_Produto>(item.IdProduto);
 
-                decimal temSobreF = sessao.Query<RCB_Recebimento_Inconformidade>().Where(x => x.Recebimento == recebimento && x.Inconformidade_Geral.Produto == produto && x.Inconformidade_Geral.Inconformidade == inconFaltaProd).Count();
+                decimal temSobreF = sessao.Query<RCB_Recebimento_Inconformidade>().Where(x => x.Recebimento == recebimento && x.Inconformidade_Geral.Produto == produto && x.Inconformidade_Geral.Inconformidade != inconFaltaProd).Count();
 
                 decimal qtd_inconformidadeSF = 0;
                 if (temSobreF > 0)
                 {
-                    qtd_inconformidadeSF = sessao.Query<RCB_Recebimento_Inconformidade>().Where(x => x.Recebimento == recebimento && x.Inconformidade_Geral.Produto == produto && x.Inconformidade_Geral.Inconformidade == inconFaltaProd).Sum(x => x.Inconformidade_Geral.Quantidade);
+                    qtd_inconformidadeSF = sessao.Query<RCB_Recebimento_Inconformidade>().Where(x => x.Recebimento == recebimento && x.Inconformidade_Geral.Produto == produto && x.Inconformidade_Geral.Inconformidade != inconFaltaProd).Sum(x => x.Inconformidade_Geral.Quantidade);
                 }
 
 
