@@ -101,7 +101,7 @@ namespace WelleLio.Monitor.Tests
             var filial = Dados.NovaFilial();
             string codigo = Dados.Unico("7");
             var produto = Dados.NovoProduto(filial, codigo, "AB 12");
-            produto.Descricao = "Filtro AB 12";
+            produto.Descricao = "Válvula AB 12";
             Dados.Repositorio.Salva(produto);
             var endereco = Dados.NovoEndereco(filial, "01-A-02");
             Dados.NovoEstoque(produto, Dados.NovoEndereco(filial, "09-Z"), 1, TipoEnderecoEstoque.Reserva);
@@ -111,7 +111,7 @@ namespace WelleLio.Monitor.Tests
             var etiqueta = Etiqueta("^<parametro1>|<parametro2>|<parametro3>|<parametro4>|<parametro5>", TipoParametroEtiqueta.CodigoProduto,
                 TipoParametroEtiqueta.ReferenciaProduto, TipoParametroEtiqueta.DescricaoProduto, TipoParametroEtiqueta.CodigoEnderecoEstoque, TipoParametroEtiqueta.DataHora);
             new EtiquetasOP().ImprimirEtiquetaProduto(etiqueta, produto, impressora);
-            Assert.Matches("^\\^" + codigo + @"\|AB12\|Filtro \|01-A-02\|\d\d/\d\d/\d\d \d\d:\d\d$", File.ReadAllText(impressora.Caminho));
+            Assert.Matches("^\\^" + codigo + @"\|AB12\|Válvula \|01-A-02\|\d\d/\d\d/\d\d \d\d:\d\d$", File.ReadAllText(impressora.Caminho));
 
             new EtiquetasOP().ImprimirEtiquetaEndereco(Etiqueta("<parametro1> <parametro2>", TipoParametroEtiqueta.CodigoEnderecoEstoque, TipoParametroEtiqueta.CodigoProduto), endereco, impressora);
             Assert.Equal("01-A-02 <parametro2>", File.ReadAllText(impressora.Caminho));

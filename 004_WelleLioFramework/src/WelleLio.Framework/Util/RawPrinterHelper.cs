@@ -11,7 +11,7 @@ namespace WelleLio.Framework.Util
     {
         public static bool SendStringToPrinter(string szPrinterName, string szString)
         {
-            File.WriteAllText(szPrinterName, szString, Encoding.ASCII);
+            File.WriteAllBytes(szPrinterName, Encoding.Default.GetBytes(szString));
             return true;
         }
     }
