@@ -191,7 +191,7 @@ create table etiqueta (
     id_etiqueta  serial,
     descricao varchar(200) not null,
     tipo_etiqueta int2 not null,
-    codigo_fonte varchar(255),
+    codigo_fonte text,
     modelo_etiqueta int2,
     primary key (id_etiqueta)
     );
@@ -218,7 +218,7 @@ create table inconformidade_geral (
     id_usuario_responsavel int4,
     id_filial int4,
     quantidade decimal(15, 3) not null,
-    observacao varchar(255),
+    observacao text,
     data_geracao timestamp not null,
     situacao int2,
     tipo int2,
@@ -405,7 +405,7 @@ create table nota_fiscal_volume (
     id_nota_fiscal int4 not null,
     volume varchar(255) not null,
     prioridade int2 not null,
-    observacao varchar(255),
+    observacao text,
     primary key (id_nota_fiscal_volume)
     );
 
@@ -423,7 +423,7 @@ create table romaneio_carga_volume (
     sequencia int4,
     conferido boolean,
     prioridade int2,
-    observacao varchar(255),
+    observacao text,
     primary key (id_romaneio_carga_volume)
     );
 
@@ -436,7 +436,7 @@ create table romaneio_carga (
     data_hora_cadastro timestamp not null,
     situacao int2 not null,
     data_romaneio_carga timestamp,
-    observacao varchar(255),
+    observacao text,
     primary key (id_romaneio_carga)
     );
 
@@ -484,7 +484,7 @@ create table pedido (
     data_pedido timestamp not null,
     situacao_separacao int2 not null,
     data_hora_emissao_nota timestamp,
-    observacao varchar(255),
+    observacao text,
     primary key (id_pedido)
     );
 
@@ -506,7 +506,7 @@ create table separacao (
     situacao_expedicao int4,
     data_hora_inicio timestamp,
     data_hora_termino timestamp,
-    observacao varchar(255),
+    observacao text,
     primary key (id_separacao)
     );
 
@@ -540,7 +540,7 @@ create table permissao_acesso (
     rotulo varchar(70) not null,
     nome varchar(70) not null,
     sequencia int2 not null,
-    detalhe varchar(255) not null,
+    detalhe text not null,
     primary key (id_permissao_acesso)
     );
 
