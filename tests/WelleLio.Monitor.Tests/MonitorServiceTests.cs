@@ -48,7 +48,8 @@ namespace WelleLio.Monitor.Tests
             Assert.Equal("Filtro", produto.Descricao);
             Assert.Equal(new[] { codigo, "R" + codigo }, Dados.Repositorio.Consulta<LGT_Produto_Codigo>(x => x.Produto == produto).Select(x => x.Codigo).OrderBy(x => x).ToArray());
 
-            Dados.Erp("update ger_pd set pd_ds = 'Filtro novo', pd_dtalt = now() where pd_cd = '" + codigo + "'");
+            Dados.Erp("update ger_pd set pd_ds = 'Filtro novo', pd_dtalt = now(), pd_dtcad = '2000-01-01' where pd_cd = '" + codigo + "'");
+            Passo("IntegrarEstoqueProduto", filial);
             Passo("IntegrarProdutos", filial);
             Assert.Equal("Filtro novo", ProdutoFilial(filial, codigo).Produto.Descricao);
             Assert.Equal(1, Dados.Repositorio.Consulta<LGT_Produto>(x => x.Referencia == "R" + codigo).Count());
@@ -61,11 +62,17 @@ namespace WelleLio.Monitor.Tests
             string comErro = Dados.Unico("E"), semErro = Dados.Unico("P");
             Dados.ProdutoErp(comErro, new string('x', 250));
             Dados.ProdutoErp(semErro, "Correia");
+            Dados.Erp("update ger_pd set pd_dtcad = '2000-01-01', pd_dtalt = now() where pd_cd = '" + comErro + "'");
 
             Passo("IntegrarProdutos", filial);
             Assert.Null(ProdutoFilial(filial, comErro));
             Assert.NotNull(ProdutoFilial(filial, semErro));
             Assert.Contains("Erro ao importar produto: " + comErro, File.ReadAllText(FileLog.ArquivoLog));
+
+            Passo("IntegrarEstoqueProduto", filial);
+            Dados.Erp("update ger_pd set pd_ds = 'Vela' where pd_cd = '" + comErro + "'");
+            Passo("IntegrarProdutos", filial);
+            Assert.NotNull(ProdutoFilial(filial, comErro));
         }
 
         [Fact]
@@ -101,6 +108,10 @@ namespace WelleLio.Monitor.Tests
             Dados.Repositorio.Salva(new GER_Configuracao { Filial = filial, Monitor_Validar_Chave_Nota = true, Monitor_Validar_Tipo_Emiss_Nota = true, Monitor_Sincr_Tipo_Data_Nota = Enumerados.TipoDataNotaEntrada.Emissao });
             string codigo = Dados.Unico("P"), local = "3-" + Dados.Unico("");
             Dados.ProdutoErp(codigo, "Pastilha", local, 5);
+            string movido = Dados.Unico("P"), novoLocal = "5-" + Dados.Unico("");
+            var produtoMovido = Dados.NovoProduto(filial, movido);
+            Dados.NovoEstoque(produtoMovido, Dados.NovoEndereco(filial, "1-Z"), 1);
+            Dados.ProdutoErp(movido, "Disco", novoLocal, 6);
             string nota = Dados.Unico("N"), semChave = Dados.Unico("N"), contingencia = Dados.Unico("N"), emitidaAntes = Dados.Unico("N");
             foreach (var n in new[] { nota, semChave, contingencia, emitidaAntes })
             {
@@ -108,6 +119,7 @@ namespace WelleLio.Monitor.Tests
                     + (n == semChave ? "null" : "'CH" + n + "'") + ", " + (n == contingencia ? "'9'" : "null") + ", " + (n == emitidaAntes ? "now() - interval '3 days'" : "now()") + ", '77', '1', now(), 'NFE', 'PE')");
                 Dados.Erp("insert into ger_nfei values ('" + n + "', '" + codigo + "', 'PC', 4)");
             }
+            Dados.Erp("insert into ger_nfei values ('" + nota + "', '" + movido + "', 'PC', 6)");
 
             Passo("IntegrarNotasFiscaisEntrada", filial);
             var notas = Dados.Repositorio.Consulta<FIS_Nota_Fiscal>(x => x.Filial == filial).ToList();
@@ -116,10 +128,16 @@ namespace WelleLio.Monitor.Tests
             Assert.Equal("CH" + nota, importada.Chave_Acesso);
             Assert.Equal(77, importada.Numero);
 
-            var item = Dados.Repositorio.Consulta<FIS_Nota_Fiscal_Item>(x => x.Nota_Fiscal == importada).Single();
+            var item = Dados.Repositorio.Consulta<FIS_Nota_Fiscal_Item>(x => x.Nota_Fiscal == importada && x.Produto != produtoMovido).Single();
             Assert.Equal(4, item.Quantidade);
             Assert.Equal(ProdutoFilial(filial, codigo).Produto.Id_Produto, item.Produto.Id_Produto);
             Assert.Equal(local, Estoques(item.Produto).Single().Endereco_Estoque.Codigo);
+            Assert.Equal(new[] { novoLocal + " Principal 6", "1-Z Reserva 1" },
+                Estoques(produtoMovido).Select(x => x.Endereco_Estoque.Codigo + " " + x.Tipo_Endereco + " " + decimal.ToInt32(x.Quantidade)));
+
+            var semConfiguracao = Dados.NovaFilial(Dados.ConexaoErp);
+            Passo("IntegrarNotasFiscaisEntrada", semConfiguracao);
+            Assert.Empty(Dados.Repositorio.Consulta<FIS_Nota_Fiscal>(x => x.Filial == semConfiguracao));
         }
 
         [Fact]
@@ -132,7 +150,7 @@ namespace WelleLio.Monitor.Tests
             Dados.ProdutoErp(zerado, "Vela");
             Dados.ProdutoErp(comErro, new string('x', 250));
             Dados.Erp("insert into tab_fun values ('" + vendedor + "', 'Vendedor Um')");
-            Dados.Erp("insert into blc_pb (fun_cd, pb_nr, pb_dt, pb_hr, pb_impresso) values ('" + vendedor + "', '" + pedidoComErro + "', current_date, 3600, 'S'), ('" + vendedor + "', '" + pedido + "', current_date, 3600, 'S')");
+            Dados.Erp("insert into blc_pb (fun_cd, pb_nr, pb_dt, pb_hr, pb_impresso) values ('" + vendedor + "', '" + pedidoComErro + "', current_date - 1, 3600, 'S'), ('" + vendedor + "', '" + pedido + "', current_date, 3600, 'S')");
             Dados.Erp("insert into blc_pbi (fun_cd, pb_nr, pd_cd, pb_qt) values ('" + vendedor + "', '" + pedidoComErro + "', '" + comErro + "', 1), ('"
                 + vendedor + "', '" + pedido + "', '" + codigo + "', 2), ('" + vendedor + "', '" + pedido + "', '" + zerado + "', 0)");
 
@@ -145,7 +163,7 @@ namespace WelleLio.Monitor.Tests
             Assert.Equal(2, item.Quantidade);
             Assert.Equal(local, item.Produto_Endereco_Estoque.Endereco_Estoque.Codigo);
             Assert.Contains("Erro ao registrar pedido: " + pedidoComErro, File.ReadAllText(FileLog.ArquivoLog));
-            Assert.NotNull(Dados.Repositorio.Retorna<PES_Filial>(filial.Id_Filial).Data_Hora_Ultima_Importacao_Pedido);
+            Assert.True(Dados.Repositorio.Retorna<PES_Filial>(filial.Id_Filial).Data_Hora_Ultima_Importacao_Pedido <= DateTime.Today.AddDays(-1).AddHours(1));
         }
     }
 }

@@ -22,6 +22,7 @@ namespace WelleLio.Monitor
 
         public Framework.Repositorio.IRepositorio<Dominio.IEntidade> repositorio = Framework.Repositorio.RepositorioFactory<Dominio.IEntidade>.CriarRepositorio();
         private BackgroundWorker Bk { get; set; }
+        private DateTime dataImportacaoProduto;
 
         protected override void OnStart(string[] args)
         {
@@ -85,6 +86,7 @@ namespace WelleLio.Monitor
         private void IntegrarProdutos(PES_Filial filial)
         {
             DateTime dataUltimaIntegracao = filial.Data_Hora_Ultima_Importacao_Produto ?? new DateTime();
+            dataImportacaoProduto = DateTime.Now;
 
             foreach (ProdutoModel prod in ProdutoIntegracaoDN.ListarProdutos(filial.Nome_Conexao, dataUltimaIntegracao))
             {
@@ -157,6 +159,7 @@ namespace WelleLio.Monitor
                         erro = ex.InnerException.Message;
                     }
                     FileLog.GravarLog("Erro ao importar produto: " + prod.CodigoProduto + " Mensgem do erro: " + erro);
+                    dataImportacaoProduto = dataUltimaIntegracao;
                 }
             }
         }
@@ -219,7 +222,7 @@ namespace WelleLio.Monitor
                 }
             }
 
-            filial.Data_Hora_Ultima_Importacao_Produto = DateTime.Now;
+            filial.Data_Hora_Ultima_Importacao_Produto = dataImportacaoProduto;
             repositorio.Salva(filial);
         }
 
@@ -245,6 +248,8 @@ namespace WelleLio.Monitor
             DateTime datetimeintegracao = filial.Data_Hora_Ultima_Importacao_Nota_Fiscal ?? new DateTime();
 
             GER_Configuracao config = repositorio.Consulta<GER_Configuracao>(x => x.Filial == filial).FirstOrDefault();
+            if (config == null)
+                return;
 
             foreach (NotaFiscalModel notaDN in NotaFiscalIntegracaoDN.ListarNotaFiscalEntrada(filial.Nome_Conexao, datetimeintegracao, config.Monitor_Validar_Tipo_Emiss_Nota, config.Monitor_Validar_Chave_Nota, config.Monitor_Sincr_Tipo_Data_Nota))
             {
@@ -327,7 +332,7 @@ namespace WelleLio.Monitor
                                 repositorio.Salva(end1);
                             }
 
-                            produtoEnderecoEstoque = repositorio.Consulta<LGT_Produto_Endereco_Estoque>(x => x.Produto == prod1 && x.Endereco_Estoque.Filial == filial).FirstOrDefault();
+                            produtoEnderecoEstoque = repositorio.Consulta<LGT_Produto_Endereco_Estoque>(x => x.Produto == prod1 && x.Endereco_Estoque == end1).FirstOrDefault();
 
                             if (produtoEnderecoEstoque == null)
                             {
@@ -375,6 +380,7 @@ namespace WelleLio.Monitor
         {
 
             DateTime dataUltimaIntegracao = filial.Data_Hora_Ultima_Importacao_Pedido ?? new DateTime();
+            DateTime? dataPedidoComErro = null;
 
             foreach (PedidoModel pedidoDN in PedidoIntegracaoDN.ListarPedidos(filial.Nome_Conexao, dataUltimaIntegracao))
             {
@@ -511,9 +517,13 @@ namespace WelleLio.Monitor
                 catch (Exception ex)
                 {
                     WelleLio.Framework.Util.FileLog.GravarLog("Erro ao registrar pedido: " + pedidoDN.CodigoPedido + " Erro: " + ex.Message);
+                    dataPedidoComErro = dataPedidoComErro < pedidoDN.DataHoraPedido ? dataPedidoComErro : pedidoDN.DataHoraPedido;
                 }
                 dataUltimaIntegracao = pedidoDN.DataHoraPedido;
             }
+
+            if (dataPedidoComErro < dataUltimaIntegracao)
+                dataUltimaIntegracao = dataPedidoComErro.Value;
 
             filial.Data_Hora_Ultima_Importacao_Pedido = dataUltimaIntegracao;
             repositorio.Salva(filial);
