@@ -38,6 +38,17 @@ namespace WelleLio.Monitor.Tests
         }
     }
 
+    public class AtualizarTests
+    {
+        [Fact]
+        public void FalhaNaAtualizacaoChegaAQuemChamou()
+        {
+            // o banco de testes é PostgreSQL: a consulta de tabelas do SQL Server falha
+            Assert.ThrowsAny<System.Exception>(() => new WelleLio.Framework.AtualizarBanco.Atualizar());
+            Dados.Repositorio.NovaSessao();
+        }
+    }
+
     public class RepositorioTests
     {
         private readonly RepositorioNHibernate<IEntidade> rep = RepositorioFactory<IEntidade>.CriarRepositorioNHibernate();

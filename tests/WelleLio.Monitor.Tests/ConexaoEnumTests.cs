@@ -22,8 +22,11 @@ namespace WelleLio.Monitor.Tests
         {
             ComArquivoVazio(() =>
             {
+                Assert.Null(ConexaoHelper.CarregarConexao("A"));
                 Assert.Empty(ConexaoHelper.AdicionarConexao(new Xml_Conexao { NomeConexao = "A", SenhaBancoDados = "segredo-a", TipoDeBanco = 4, ConexaoAtiva = 1 }));
-                Assert.Empty(ConexaoHelper.AdicionarConexao(new Xml_Conexao { NomeConexao = "B", SenhaBancoDados = "segredo-b", TipoDeBanco = 4 }));
+                var b = new Xml_Conexao { NomeConexao = "B", SenhaBancoDados = "segredo-b", TipoDeBanco = 4 };
+                Assert.Empty(ConexaoHelper.AdicionarConexao(b));
+                Assert.Empty(ConexaoHelper.SalvarConexao(b));
 
                 var ativa = ConexaoHelper.RetornaConexaoAtiva();
                 Assert.Equal("A", ativa.NomeConexao);
@@ -39,13 +42,14 @@ namespace WelleLio.Monitor.Tests
             ComArquivoVazio(() =>
             {
                 ConexaoHelper.AdicionarConexao(new Xml_Conexao { NomeConexao = "A", SenhaBancoDados = "x", ConexaoAtiva = 1 });
-                ConexaoHelper.AdicionarConexao(new Xml_Conexao { NomeConexao = "B", SenhaBancoDados = "y" });
+                ConexaoHelper.AdicionarConexao(new Xml_Conexao { NomeConexao = "B", SenhaBancoDados = "y", TipoDeBanco = 4 });
 
                 Assert.Equal(new[] { "Nome de conexão já existente" }, ConexaoHelper.AdicionarConexao(new Xml_Conexao { NomeConexao = "B", SenhaBancoDados = "z" }));
                 Assert.Equal(2, ConexaoHelper.CarregarConexoes().conexao.Count);
 
                 ConexaoHelper.SalvarConexaoAtiva(ConexaoHelper.CarregarConexao("B").IdConexao);
                 Assert.Equal("B", ConexaoHelper.RetornaConexaoAtiva().NomeConexao);
+                Assert.Equal(4, ConexaoHelper.RetornaConexaoAtiva().TipoDeBanco);
                 Assert.Equal(0, ConexaoHelper.CarregarConexao("A").ConexaoAtiva);
                 Assert.Equal("y", ConexaoHelper.CarregarConexao("B").SenhaBancoDados);
             });

@@ -38,6 +38,7 @@ namespace WelleLio.Framework.AtualizarBanco
                 catch (Exception)
                 {
                     transaction.Rollback();
+                    throw;
                 }
             }
         }

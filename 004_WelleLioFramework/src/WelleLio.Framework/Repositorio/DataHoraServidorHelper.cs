@@ -73,9 +73,10 @@ namespace WelleLio.Framework.Repositorio
 
             string query = "SELECT getdate()";
 
-            NHibernate.ISession session = sf.OpenSession();
-
-            return session.CreateSQLQuery(query).UniqueResult<DateTime>();
+            using (NHibernate.ISession session = sf.OpenSession())
+            {
+                return session.CreateSQLQuery(query).UniqueResult<DateTime>();
+            }
         }
 
         private static DateTime DataHora_Oracle()

@@ -18,6 +18,7 @@ namespace WelleLio.Framework.Repositorio.Config
         #region Atributos / Propriedades
 
         private static ConfigSingleton instancia;
+        private static readonly object trava = new object();
         public ISessionFactory SessionFactory;
 
         #endregion Atributos / Propriedades
@@ -64,13 +65,16 @@ namespace WelleLio.Framework.Repositorio.Config
         {
             try
             {
-                if (instancia == null)
-                    CriarInstancia();
+                lock (trava)
+                {
+                    if (instancia == null)
+                        CriarInstancia();
 
-                if (instancia != null && instancia.SessionFactory == null)
-                    CriarInstancia();
+                    if (instancia != null && instancia.SessionFactory == null)
+                        CriarInstancia();
 
-                return instancia;
+                    return instancia;
+                }
 
             }
             catch (Exception ex)

@@ -30,6 +30,14 @@ namespace WelleLio.Framework.Conexao
             }
 
             xmlParse.SaveData(ArquivoConexoes, xmlConexoes);
+
+            if (xmlConexoes != null)
+            {
+                foreach (Xml_Conexao c in xmlConexoes.conexao)
+                {
+                    c.SenhaBancoDados = CriptografiaHelper.DecryptoV(c.SenhaBancoDados);
+                }
+            }
         }
 
         public static XML_Conexoes CarregarConexoes()
@@ -51,14 +59,14 @@ namespace WelleLio.Framework.Conexao
 
         public static Xml_Conexao CarregarConexao(int idConexao)
         {
-            Xml_Conexao conexao = CarregarConexoes().conexao.Where(x => x.IdConexao == idConexao).FirstOrDefault();
+            Xml_Conexao conexao = CarregarConexoes()?.conexao.Where(x => x.IdConexao == idConexao).FirstOrDefault();
 
             return conexao;
         }
 
         public static Xml_Conexao CarregarConexao(string nomeConexao)
         {
-            Xml_Conexao conexao = CarregarConexoes().conexao.Where(x => x.NomeConexao == nomeConexao).FirstOrDefault();
+            Xml_Conexao conexao = CarregarConexoes()?.conexao.Where(x => x.NomeConexao == nomeConexao).FirstOrDefault();
 
             return conexao;
         }
@@ -111,7 +119,6 @@ namespace WelleLio.Framework.Conexao
                 if (c.IdConexao == idConexao)
                 {
                     c.ConexaoAtiva = 1;
-                    c.TipoDeBanco = 1;
                 }
 
             }
@@ -181,6 +188,15 @@ namespace WelleLio.Framework.Conexao
             }
 
             xmlConexoes.conexao.Remove(xmlConexao);
+
+            if (conexao.ConexaoAtiva == 1)
+            {
+                foreach (Xml_Conexao c in xmlConexoes.conexao)
+                {
+                    c.ConexaoAtiva = 0;
+                }
+            }
+
             xmlConexoes.conexao.Add(conexao);
 
             SalvarConexoes(xmlConexoes);

@@ -712,7 +712,7 @@ namespace WelleLio.Framework.AtualizarBanco.Scripts
                         VALUES ('7', 'ModInconformidadeGeral', 'Inconformidade Geral', 'Acesso ao módulo de inconfirmidade', 7)
 
                         INSERT INTO permissao_acesso (id_permissao_acesso, rotulo, nome, detalhe, id_permissao_acesso_pai, sequencia) 
-                        VALUES ('7.1', 'FncCadAcoesInconformidadeGeral', 'Filial', 'Acesso ao cadastro de ações', '7', 1)",
+                        VALUES ('7.1', 'FncCadAcoesInconformidadeGeral', 'Ações', 'Acesso ao cadastro de ações', '7', 1)",
             });
             _scripts.Add(new ScriptMV
             {
@@ -1310,7 +1310,7 @@ namespace WelleLio.Framework.AtualizarBanco.Scripts
             _scripts.Add(new ScriptMV
             {
                 ID = 156,
-                SQL = @"update pedido_item set encaminhado_separacao = 0"
+                SQL = @"update pedido_item set encaminhado_separacao = 0, cancelado = 0"
             });
             _scripts.Add(new ScriptMV
             {
