@@ -72,6 +72,9 @@ namespace WelleLio.Monitor.Tests
         {
             var itens = EnumHelper.RetornaListaDeItensDoEnumerado(typeof(Enumerados.TipoEtiqueta), true, false);
             Assert.Equal(new[] { "-1 (Todos)", "1 Produto", "2 Endereço de estoque" }, itens.Select(x => x.ID + " " + x.Descricao));
+            var siglas = EnumHelper.RetornaListaDeItensDoEnumerado(typeof(Enumerados.UF), false, false).Select(x => x.Descricao).ToList();
+            Assert.Contains("BA", siglas);
+            Assert.Contains("MS", siglas);
 
             DataTable tabela = EnumHelper.GerarDataTableEnum(typeof(Enumerados.TipoEtiqueta), false, true);
             Assert.Equal(new[] { "-2 (selecione)", "1 Produto", "2 Endereço de estoque" }, tabela.Rows.Cast<DataRow>().Select(x => x["valor"] + " " + x["nome"]));

@@ -182,7 +182,7 @@ namespace WelleLio.Dominio
             AL = 2,
             AM = 3,
             AP = 4,
-            BH = 5,
+            BA = 5,
             CE = 6,
             DF = 7,
             ES = 8,
@@ -203,7 +203,8 @@ namespace WelleLio.Dominio
             SC = 23,
             SE = 24,
             SP = 25,
-            TO = 26
+            TO = 26,
+            MS = 27
         }
 
         public enum TipoEtiqueta : short
