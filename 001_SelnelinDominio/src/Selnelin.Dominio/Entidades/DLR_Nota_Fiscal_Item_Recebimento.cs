@@ -10,7 +10,8 @@ namespace Selnelin.Dominio.Entidades
 
         public override bool Equals(object obj)
         {
-            return base.Equals(obj);
+            var outro = obj as DLR_Nota_Fiscal_Item_Recebimento;
+            return outro != null && NF_Lancamento == outro.NF_Lancamento && Codigo_Produto == outro.Codigo_Produto;
         }
 
         public override int GetHashCode()

@@ -17,7 +17,8 @@ namespace Selnelin.Dominio.Entidades
 
         public override bool Equals(object obj)
         {
-            return base.Equals(obj);
+            var outra = obj as DLR_Nota_Fiscal_Saida;
+            return outra != null && Serie_Nota_Fiscal == outra.Serie_Nota_Fiscal && NF_Nr == outra.NF_Nr;
         }
 
         public override int GetHashCode()

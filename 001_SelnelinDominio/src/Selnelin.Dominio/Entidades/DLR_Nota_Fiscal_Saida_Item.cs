@@ -8,7 +8,8 @@ namespace Selnelin.Dominio.Entidades
 
         public override bool Equals(object obj)
         {
-            return base.Equals(obj);
+            var outro = obj as DLR_Nota_Fiscal_Saida_Item;
+            return outro != null && Nota_Fiscal_Saida.Serie_Nota_Fiscal == outro.Nota_Fiscal_Saida.Serie_Nota_Fiscal && Nota_Fiscal_Saida.NF_Nr == outro.Nota_Fiscal_Saida.NF_Nr && Produto.Codigo_Produto == outro.Produto.Codigo_Produto;
         }
 
         public override int GetHashCode()

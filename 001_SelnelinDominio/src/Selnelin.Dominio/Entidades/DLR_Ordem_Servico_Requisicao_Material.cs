@@ -16,7 +16,8 @@ namespace Selnelin.Dominio.Entidades
 
         public override bool Equals(object obj)
         {
-            return base.Equals(obj);
+            var outra = obj as DLR_Ordem_Servico_Requisicao_Material;
+            return outra != null && Produto.Codigo_Produto == outra.Produto.Codigo_Produto && Numero_Requisicao == outra.Numero_Requisicao;
         }
 
         public override int GetHashCode()

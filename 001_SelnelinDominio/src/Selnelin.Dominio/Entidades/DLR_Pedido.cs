@@ -14,7 +14,8 @@ namespace Selnelin.Dominio.Entidades
 
         public override bool Equals(object obj)
         {
-            return base.Equals(obj);
+            var outro = obj as DLR_Pedido;
+            return outro != null && Codigo_Funcionario == outro.Codigo_Funcionario && Codigo_Pedido == outro.Codigo_Pedido;
         }
 
         public override int GetHashCode()

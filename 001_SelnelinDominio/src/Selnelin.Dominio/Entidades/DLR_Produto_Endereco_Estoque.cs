@@ -14,7 +14,8 @@ namespace Selnelin.Dominio.Entidades
 
         public override bool Equals(object obj)
         {
-            return base.Equals(obj);
+            var outro = obj as DLR_Produto_Endereco_Estoque;
+            return outro != null && Produto.Codigo_Produto == outro.Produto.Codigo_Produto && Tipo_Estoque.Codigo == outro.Tipo_Estoque.Codigo;
         }
 
         public override int GetHashCode()

@@ -11,7 +11,8 @@ namespace Selnelin.Dominio.Entidades
 
         public override bool Equals(object obj)
         {
-            return base.Equals(obj);
+            var outro = obj as DLR_Nota_Fiscal_Item;
+            return outro != null && Nota_Fiscal.NF_Lancamento == outro.Nota_Fiscal.NF_Lancamento && Produto.Codigo_Produto == outro.Produto.Codigo_Produto && Numero_Pedido_Compra == outro.Numero_Pedido_Compra;
         }
 
         public override int GetHashCode()
