@@ -28,6 +28,7 @@ namespace WelleLio.Monitor.Tests
             var produto = ProdutoIntegracaoDN.RetornaProduto(Erp, novo);
             Assert.Equal(novo + "|Filtro|R" + novo + "|UN", produto.CodigoProduto + "|" + produto.Descricao + "|" + produto.Referencia + "|" + produto.UnidadeMedida);
             Assert.Null(ProdutoIntegracaoDN.RetornaProduto(Erp, Dados.Unico("X")));
+            Assert.Null(ProdutoIntegracaoDN.RetornaProduto(Erp, semReferencia).Referencia);
 
             var desde = DateTime.Today.AddDays(-1);
             Assert.Equal(new[] { alterado, novo }.OrderBy(x => x), ProdutoIntegracaoDN.ListarProdutos(Erp, desde).Select(x => x.CodigoProduto).Where(x => new[] { novo, antigo, alterado, semReferencia }.Contains(x)).OrderBy(x => x));
@@ -106,11 +107,13 @@ namespace WelleLio.Monitor.Tests
         [Fact]
         public void RequisicoesCanceladasFicamDeFora()
         {
-            string produto = Dados.Unico("P"), vendedor = Dados.Unico("F"), valida = Dados.Unico("R"), cancelada = Dados.Unico("R"), semVia = Dados.Unico("R");
+            string produto = Dados.Unico("P"), outro = Dados.Unico("P"), vendedor = Dados.Unico("F"), valida = Dados.Unico("R"), cancelada = Dados.Unico("R"), semVia = Dados.Unico("R");
             Dados.ProdutoErp(produto, "Filtro");
+            Dados.ProdutoErp(outro, "Vela");
             Dados.Erp("insert into tab_fun values ('" + vendedor + "', 'Mecanico')");
             Dados.Erp("insert into sof_rm (pd_cd, rm_nr, fun_cad, os_nr, rm_dt, rm_hr, rm_qt, rm_via, fun_canc) values ('" + produto + "', '" + valida + "', '" + vendedor + "', 'OS1', current_date, 60, 3, 1, null), ('"
-                + produto + "', '" + cancelada + "', null, 'OS2', current_date, 60, 1, 1, 'X'), ('" + produto + "', '" + semVia + "', null, 'OS3', current_date, 60, 1, 0, null)");
+                + produto + "', '" + cancelada + "', null, 'OS2', current_date, 60, 1, 1, 'X'), ('" + produto + "', '" + semVia + "', null, 'OS3', current_date, 60, 1, 0, null), ('"
+                + outro + "', '" + valida + "', null, 'OS1', current_date, 60, 1, 1, 'X')");
 
             var requisicoes = OrdemServicoIntegracaoDN.ListarRequisicaoMaterial(Erp, DateTime.Today).Where(x => new[] { valida, cancelada, semVia }.Contains(x.NumeroRequisicao)).ToList();
             var requisicao = Assert.Single(requisicoes);

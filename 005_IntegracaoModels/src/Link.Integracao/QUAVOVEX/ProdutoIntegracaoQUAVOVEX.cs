@@ -184,7 +184,7 @@ namespace WelleLio.Integracao.QUAVOVEX
                                                     .TransformUsing(Transformers.AliasToBean<ProdutoEstoqueModel>())
                                                     .List<ProdutoEstoqueModel>(); ;
 
-            var products = estoqueProdutosAtualizados.Concat(estoqueAtualizados);
+            var products = estoqueProdutosAtualizados.Concat(estoqueAtualizados.Where(x => !estoqueProdutosAtualizados.Any(y => y.CodigoProduto == x.CodigoProduto && y.CodigoEstoque == x.CodigoEstoque)));
 
             session.Close();
             session.Dispose();

@@ -35,8 +35,8 @@ namespace WelleLio.Integracao.SelneLin.Integradores
                 if (!string.IsNullOrEmpty(produtoDlr.Descricao))
                     produto.Descricao = produtoDlr.Descricao.Trim();
 
-                produto.Referencia = produtoDlr.Referencia.Trim();
-                produto.UnidadeMedida = produtoDlr.Unidade_Medida.Trim();
+                produto.Referencia = produtoDlr.Referencia?.Trim();
+                produto.UnidadeMedida = produtoDlr.Unidade_Medida?.Trim();
 
                 session.Close();
             }

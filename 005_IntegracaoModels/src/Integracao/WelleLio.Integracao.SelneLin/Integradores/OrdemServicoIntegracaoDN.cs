@@ -40,7 +40,7 @@ namespace WelleLio.Integracao.SelneLin.Integradores
             {
                 //Busca os produtos da requisição
                 var listaRequisicaoProdutos = session.Query<DLR_Ordem_Servico_Requisicao_Material>()
-                                                      .Where(x => x.Numero_Requisicao == requisicao.NumeroRequisicao)
+                                                      .Where(x => x.Numero_Requisicao == requisicao.NumeroRequisicao && x.Via_Requisicao > 0 && x.Funcionario_Cancelamento == null)
                                                       .OrderBy(x => x.Data_Requisicao)
                                                       .ThenBy(x => x.Hora_Requisicao)
                                                       .ToList();
