@@ -68,14 +68,16 @@ namespace WelleLio.Monitor.Tests
             Dados.Repositorio.Salva(new AUD_Auditoria_Coleta { Auditoria_Lote = lote, Endereco_Estoque = e1, Produto = x, Quantidade = 3 });
             Dados.Repositorio.Salva(new AUD_Auditoria_Coleta { Auditoria_Lote = lote, Endereco_Estoque = e1, Produto = y, Quantidade = 4 });
             Dados.Repositorio.Salva(new AUD_Auditoria_Coleta { Auditoria_Lote = lote, Endereco_Estoque = e2, Produto = z, Quantidade = 3 });
+            Dados.Repositorio.Salva(new AUD_Auditoria_Coleta { Auditoria_Lote = lote, Endereco_Estoque = e2, Produto = y, Quantidade = 1 });
 
             Assert.Equal("Existem lotes em aberto.", Assert.Throws<RegraDeNegocioException>(() =>
                 Dados.NaSessao(sessao => new AuditoriaOP().EncerrarAuditoria(sessao, sessao.Get<AUD_Auditoria>(auditoria.Id_Auditoria), usuario))).Message);
 
             lote.Aberto = false;
             Dados.Repositorio.Salva(lote);
-            Dados.NaSessao(sessao => new AuditoriaOP().EncerrarAuditoria(sessao, sessao.Get<AUD_Auditoria>(auditoria.Id_Auditoria), usuario));
-            Assert.Equal(new[] { "Falta X 1", "Falta X 2", "Sobra Y 2" },
+            for (int vez = 0; vez < 2; vez++)
+                Dados.NaSessao(sessao => new AuditoriaOP().EncerrarAuditoria(sessao, sessao.Get<AUD_Auditoria>(auditoria.Id_Auditoria), usuario));
+            Assert.Equal(new[] { "Falta X 1", "Falta X 2", "Nao consta Y 1", "Sobra Y 2" },
                 Dados.Repositorio.Consulta<AUD_Auditoria_Inconformidade>(i => i.Auditoria == auditoria).ToList().Select(i => Dados.Descrever(i.Inconformidade_Geral)).OrderBy(i => i));
 
             Dados.Repositorio.Exclui(Dados.Repositorio.Retorna<GER_Configuracao>(config.Id_Configuracao));
@@ -231,6 +233,20 @@ namespace WelleLio.Monitor.Tests
             Assert.Equal(new[] { "Conferência de expedição inválida", "Produto inválido" }, ex.Inconformidades.Select(x => x.Erro));
 
             ValidarEntidadeFactory<EXP_Expedicao_Coleta>.Validar(new EXP_Expedicao_Coleta { Expedicao = new EXP_Expedicao(), Produto = new LGT_Produto() }, TipoDeValidacao.AoIncluir);
+
+            // a coleta carregada por demanda (proxy) passa pela mesma regra
+            var filial = Dados.NovaFilial();
+            var usuario = Dados.NovoUsuario(filial);
+            var separacao = Dados.Repositorio.Salva(new SPR_Separacao { Filial = filial, Usuario = usuario, Data_Separacao = DateTime.Today, Situacao = SituacaoSeparacao.Aberta });
+            var expedicao = Dados.Repositorio.Salva(new EXP_Expedicao { Separacao = separacao, Usuario = usuario, Data_Conferencia = DateTime.Today });
+            var salva = Dados.Repositorio.Salva(new EXP_Expedicao_Coleta { Expedicao = expedicao, Produto = Dados.NovoProduto(filial, Dados.Unico("P")), Quantidade = 1 });
+            Dados.NaSessao(sessao =>
+            {
+                var coleta = sessao.Load<EXP_Expedicao_Coleta>(salva.Id_Expedicao_Coleta);
+                coleta.Produto = null;
+                Assert.Equal("Produto inválido", Assert.Throws<RegraDeNegocioException>(() => ValidarEntidadeFactory<EXP_Expedicao_Coleta>.Validar(coleta, TipoDeValidacao.AoIncluir)).Inconformidades.Single().Erro);
+                sessao.Evict(coleta);
+            });
         }
     }
 }

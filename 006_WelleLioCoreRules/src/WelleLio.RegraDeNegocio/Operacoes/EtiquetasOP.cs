@@ -73,7 +73,7 @@ namespace WelleLio.RegraDeNegocio.Operacoes
                         break;
                     case TipoParametroEtiqueta.DescricaoProduto:
                         string codDesc = produto.Descricao;
-                        if (produto.Descricao.Contains(produto.Referencia))
+                        if (!string.IsNullOrEmpty(produto.Referencia) && produto.Descricao.Contains(produto.Referencia))
                         {
                             codDesc = produto.Descricao.Replace(produto.Referencia, "");                          
                         }

@@ -54,8 +54,15 @@ namespace WelleLio.RegraDeNegocio
 
         public IList<RegraInvalida> Inconformidades { get; set; }
 
-        protected RegraDeNegocioException(SerializationInfo info, StreamingContext context)
+        protected RegraDeNegocioException(SerializationInfo info, StreamingContext context) : base(info, context)
         {
+            Inconformidades = (IList<RegraInvalida>)info.GetValue("Inconformidades", typeof(IList<RegraInvalida>));
+        }
+
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue("Inconformidades", Inconformidades);
         }
 
     }

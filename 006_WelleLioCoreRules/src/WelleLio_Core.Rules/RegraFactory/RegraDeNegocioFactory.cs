@@ -18,7 +18,7 @@ namespace WelleLio.RegraDeNegocio
 		/// <returns><section><remarks>EntidadeRN de referência da classe de regra. <br/> Dependendo da classe de negócio passada, a instância retornada será diferente. <br/> Em caso de regra não encontrada, retorna NULO.</remarks></section></returns>
 		public EntidadeRN CriarRegra(Type tipo, IEntidade entidade, TipoDeValidacao tipoDeValidacao, IList<RegraInvalida> inconformidades)
         {
-            if (tipo.IsAssignableFrom(typeof(EXP_Expedicao_Coleta)))
+            if (typeof(EXP_Expedicao_Coleta).IsAssignableFrom(tipo))
             {
                 return new EXP_Expedicao_ColetaRN(entidade, tipoDeValidacao, inconformidades);
             }

@@ -1,5 +1,6 @@
 namespace WelleLio.RegraDeNegocio
 {
+    [System.Serializable]
     public class RegraInvalida
     {
         public string Erro { get; private set; }

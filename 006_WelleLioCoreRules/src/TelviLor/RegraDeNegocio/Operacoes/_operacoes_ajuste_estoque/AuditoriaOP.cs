@@ -40,6 +40,12 @@ namespace WelleLio.RegraDeNegocio.Operacoes
             listInconformidades.Add(cs.Inconformidade_Audit_Falta_Produto.Id_Inconformidade);
             listInconformidades.Add(cs.Inconformidade_Audit_Sobra_Produto.Id_Inconformidade);
             listInconformidades.Add(cs.Inconformidade_Audit_Produto_Nao_Consta.Id_Inconformidade);
+            foreach (var item in sessao.Query<AUD_Auditoria_Inconformidade>().Where(x => x.Auditoria == auditoria && listInconformidades.Contains(x.Inconformidade_Geral.Inconformidade.Id_Inconformidade)))
+            {
+                var inconformidadeGeral = item.Inconformidade_Geral;
+                sessao.Delete(item);
+                sessao.Delete(inconformidadeGeral);
+            }
             
             AUD_Auditoria_Lote aliasLote = null;
             AUD_Auditoria_Coleta aliasColeta = null;
@@ -125,6 +131,31 @@ namespace WelleLio.RegraDeNegocio.Operacoes
                     sessao.Save(inconformidade);
                     continue;
                 }                
+            }
+
+            foreach (var coleta in produtosEnderecoEstoques)
+            {
+                if (sessao.Query<AUD_Auditoria_Item>().Any(x => x.Auditoria == auditoria && x.Produto_Endereco_Estoque.Endereco_Estoque.Id_Endereco_Estoque == coleta.IdEnderecoEstoque && x.Produto_Endereco_Estoque.Produto.Id_Produto == coleta.IdProduto))
+                {
+                    continue;
+                }
+
+                var inconformidadeGeral = new GER_Inconformidade_Geral();
+                inconformidadeGeral.Filial = auditoria.Filial;
+                inconformidadeGeral.Usuario_Responsavel = usuarioEncerramento;
+                inconformidadeGeral.Id_Origem = auditoria.Id_Auditoria;
+                inconformidadeGeral.Data_Geracao = DateTime.Now;
+                inconformidadeGeral.Produto = sessao.Load<LGT_Produto>(coleta.IdProduto);
+                inconformidadeGeral.Inconformidade = cs.Inconformidade_Audit_Produto_Nao_Consta;
+                inconformidadeGeral.Quantidade = coleta.Quantidade;
+                inconformidadeGeral.Situacao = Dominio.Enumerados.SituacaoInconformidadeGeral.Aberto;
+                inconformidadeGeral.Tipo = Dominio.Enumerados.TipoInconformidade.Auditoria;
+                sessao.Save(inconformidadeGeral);
+
+                var inconformidade = new AUD_Auditoria_Inconformidade();
+                inconformidade.Auditoria = auditoria;
+                inconformidade.Inconformidade_Geral = inconformidadeGeral;
+                sessao.Save(inconformidade);
             }
         }
     }
