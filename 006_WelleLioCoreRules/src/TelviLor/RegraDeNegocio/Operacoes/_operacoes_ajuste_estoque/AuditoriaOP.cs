@@ -66,7 +66,8 @@ namespace WelleLio.RegraDeNegocio.Operacoes
                 .TransformUsing(Transformers.AliasToBean<MV_Coleta>())
                 .List<MV_Coleta>();
 
-            foreach (var item in sessao.Query<AUD_Auditoria_Item>().Where(x => x.Auditoria == auditoria))
+            var itensAuditoria = sessao.Query<AUD_Auditoria_Item>().Where(x => x.Auditoria == auditoria).ToList();
+            foreach (var item in itensAuditoria)
             {
                 var coleta = produtosEnderecoEstoques.Where(x => x.IdEnderecoEstoque == item.Produto_Endereco_Estoque.Endereco_Estoque.Id_Endereco_Estoque && x.IdProduto == item.Produto_Endereco_Estoque.Produto.Id_Produto).FirstOrDefault();
                 if (coleta == null)
@@ -135,7 +136,7 @@ namespace WelleLio.RegraDeNegocio.Operacoes
 
             foreach (var coleta in produtosEnderecoEstoques)
             {
-                if (sessao.Query<AUD_Auditoria_Item>().Any(x => x.Auditoria == auditoria && x.Produto_Endereco_Estoque.Endereco_Estoque.Id_Endereco_Estoque == coleta.IdEnderecoEstoque && x.Produto_Endereco_Estoque.Produto.Id_Produto == coleta.IdProduto))
+                if (itensAuditoria.Any(x => x.Produto_Endereco_Estoque.Endereco_Estoque.Id_Endereco_Estoque == coleta.IdEnderecoEstoque && x.Produto_Endereco_Estoque.Produto.Id_Produto == coleta.IdProduto))
                 {
                     continue;
                 }
