@@ -3,9 +3,9 @@ using FluentNHibernate.Mapping;
 
 namespace Selnelin.Dominio.Mapeamento
 {
-    public class DRL_Nota_FiscalMap : ClassMap<DLR_Nota_Fiscal>
+    public class DLR_Nota_FiscalMap : ClassMap<DLR_Nota_Fiscal>
     {
-        public DRL_Nota_FiscalMap()
+        public DLR_Nota_FiscalMap()
         {
             Table("ger_nfe");
             Id(x => x.NF_Lancamento,"nf_lanc");
