@@ -2,7 +2,6 @@ using WelleLio.Dominio.Entidades;
 using WelleLio.Framework.Util;
 using WelleLio.Integracao.Models;
 using WelleLio.Integracao.SelneLin.Integradores;
-using WelleLio.Integracao.SelneLin.Models;
 using WelleLio.RegraDeNegocio.Regras.Logistica;
 using System;
 using System.Collections.Generic;
@@ -52,9 +51,7 @@ namespace WelleLio.Monitor
 
                 repositorio.NovaSessao();
 
-                List<PES_Filial> filiais = new List<PES_Filial>();
-
-                filiais = repositorio.Consulta<PES_Filial>().ToList();
+                List<PES_Filial> filiais = repositorio.Consulta<PES_Filial>().ToList();
 
                 foreach (var filial in filiais)
                     {
@@ -94,32 +91,32 @@ namespace WelleLio.Monitor
                 {
 
                     repositorio.NovaSessao();
-                    LGT_Produto_Filial rProdFil = repositorio.Consulta<LGT_Produto_Filial>(x => x.Codigo_Integracao == prod.CodigoProduto && x.Filial == filial).FirstOrDefault();
+                    LGT_Produto_Filial produtoFilial = repositorio.Consulta<LGT_Produto_Filial>(x => x.Codigo_Integracao == prod.CodigoProduto && x.Filial == filial).FirstOrDefault();
 
-                    if (rProdFil == null)
+                    if (produtoFilial == null)
                     {
-                        rProdFil = repositorio.Consulta<LGT_Produto_Filial>(x => x.Codigo_Integracao == prod.CodigoProduto).FirstOrDefault();
+                        produtoFilial = repositorio.Consulta<LGT_Produto_Filial>(x => x.Codigo_Integracao == prod.CodigoProduto).FirstOrDefault();
 
-                        if (rProdFil == null)
+                        if (produtoFilial == null)
                         {
-                            LGT_Produto produto2 = new LGT_Produto();
-                            produto2.Descricao = !string.IsNullOrEmpty(prod.Descricao) ? prod.Descricao.Trim() : "";
-                            produto2.Unidade_Medida = prod.UnidadeMedida;
-                            produto2.Referencia = prod.Referencia;
-                            repositorio.Salva(produto2);
+                            LGT_Produto produto = new LGT_Produto();
+                            produto.Descricao = !string.IsNullOrEmpty(prod.Descricao) ? prod.Descricao.Trim() : "";
+                            produto.Unidade_Medida = prod.UnidadeMedida;
+                            produto.Referencia = prod.Referencia;
+                            repositorio.Salva(produto);
 
-                            rProdFil = new LGT_Produto_Filial();
-                            rProdFil.Produto = produto2;
-                            rProdFil.Filial = filial;
-                            rProdFil.Codigo_Integracao = prod.CodigoProduto;
-                            repositorio.Salva(rProdFil);
+                            produtoFilial = new LGT_Produto_Filial();
+                            produtoFilial.Produto = produto;
+                            produtoFilial.Filial = filial;
+                            produtoFilial.Codigo_Integracao = prod.CodigoProduto;
+                            repositorio.Salva(produtoFilial);
 
                             LGT_Produto_Codigo codProd = repositorio.Consulta<LGT_Produto_Codigo>(x => x.Codigo == prod.CodigoProduto).FirstOrDefault();
 
                             if (codProd == null)
                             {
                                 codProd = new LGT_Produto_Codigo();
-                                codProd.Produto = produto2;
+                                codProd.Produto = produto;
                                 codProd.Codigo = prod.CodigoProduto;
                                 repositorio.Salva(codProd);
                             }
@@ -129,26 +126,26 @@ namespace WelleLio.Monitor
                             if (codProd == null)
                             {
                                 codProd = new LGT_Produto_Codigo();
-                                codProd.Produto = produto2;
+                                codProd.Produto = produto;
                                 codProd.Codigo = prod.Referencia;
                                 repositorio.Salva(codProd);
                             }
                         }
                         else
                         {
-                            LGT_Produto_Filial rProdFil2 = new LGT_Produto_Filial();
-                            rProdFil2.Produto = rProdFil.Produto;
-                            rProdFil2.Filial = filial;
-                            rProdFil2.Codigo_Integracao = prod.CodigoProduto;
-                            repositorio.Salva(rProdFil2);
+                            LGT_Produto_Filial novoProdutoFilial = new LGT_Produto_Filial();
+                            novoProdutoFilial.Produto = produtoFilial.Produto;
+                            novoProdutoFilial.Filial = filial;
+                            novoProdutoFilial.Codigo_Integracao = prod.CodigoProduto;
+                            repositorio.Salva(novoProdutoFilial);
                         }
                     }
                     else
                     {
-                        rProdFil.Produto.Descricao = !string.IsNullOrEmpty(prod.Descricao) ? prod.Descricao.Trim() : "";
-                        rProdFil.Produto.Unidade_Medida = prod.UnidadeMedida;
-                        rProdFil.Produto.Referencia = prod.Referencia;
-                        repositorio.Salva(rProdFil.Produto);
+                        produtoFilial.Produto.Descricao = !string.IsNullOrEmpty(prod.Descricao) ? prod.Descricao.Trim() : "";
+                        produtoFilial.Produto.Unidade_Medida = prod.UnidadeMedida;
+                        produtoFilial.Produto.Referencia = prod.Referencia;
+                        repositorio.Salva(produtoFilial.Produto);
                     }
                 }
                 catch (Exception ex)
@@ -265,50 +262,50 @@ namespace WelleLio.Monitor
                     nota.Data_Hora_Emissao = notaDN.DataEmissao;
                     nota.Data_Hora_Cadastro_ERP = notaDN.DataHoraCadastro;
                     nota.Data_Hora_Entrada = notaDN.DataHoraEntrada;
-                    int nntry = 0;
-                    int.TryParse(notaDN.Numero, out nntry);
-                    nota.Numero = nntry;
+                    int numero = 0;
+                    int.TryParse(notaDN.Numero, out numero);
+                    nota.Numero = numero;
                     nota.Serie = notaDN.Serie;
                     repositorio.Salva(nota);
 
                     short sequencia = 1;
                     foreach (var item in notaDN.Itens)
                     {
-                        LGT_Produto prod1 = ProdutoRN.RetornarProdutoPelaFilial(item.CodigoProduto, filial);
-                        if (prod1 == null)
+                        LGT_Produto produto = ProdutoRN.RetornarProdutoPelaFilial(item.CodigoProduto, filial);
+                        if (produto == null)
                         {
                             LGT_Produto_Filial prodFil = repositorio.Consulta<LGT_Produto_Filial>(x => x.Codigo_Integracao == item.CodigoProduto).FirstOrDefault();
                             if (prodFil != null)
                             {
-                                LGT_Produto_Filial filial2 = new LGT_Produto_Filial();
-                                filial2.Produto = prodFil.Produto;
-                                filial2.Codigo_Integracao = prodFil.Codigo_Integracao;
-                                filial2.Filial = filial;
-                                repositorio.Salva(filial2);
-                                prod1 = prodFil.Produto;
+                                LGT_Produto_Filial novoProdutoFilial = new LGT_Produto_Filial();
+                                novoProdutoFilial.Produto = prodFil.Produto;
+                                novoProdutoFilial.Codigo_Integracao = prodFil.Codigo_Integracao;
+                                novoProdutoFilial.Filial = filial;
+                                repositorio.Salva(novoProdutoFilial);
+                                produto = prodFil.Produto;
                             }
                             else
                             {
                                 ProdutoModel prodDN = ProdutoIntegracaoDN.RetornaProduto(filial.Nome_Conexao, item.CodigoProduto);
-                                prod1 = new LGT_Produto();
-                                prod1.Descricao = !string.IsNullOrEmpty(prodDN.Descricao) ? prodDN.Descricao.Trim() : "";
-                                prod1.Unidade_Medida = prodDN.UnidadeMedida;
-                                prod1.Referencia = prodDN.Referencia;
-                                repositorio.Salva(prod1);
+                                produto = new LGT_Produto();
+                                produto.Descricao = !string.IsNullOrEmpty(prodDN.Descricao) ? prodDN.Descricao.Trim() : "";
+                                produto.Unidade_Medida = prodDN.UnidadeMedida;
+                                produto.Referencia = prodDN.Referencia;
+                                repositorio.Salva(produto);
 
                                 prodFil = new LGT_Produto_Filial();
-                                prodFil.Produto = prod1;
+                                prodFil.Produto = produto;
                                 prodFil.Filial = filial;
                                 prodFil.Codigo_Integracao = item.CodigoProduto;
                                 repositorio.Salva(prodFil);
 
                                 LGT_Produto_Codigo codigo = new LGT_Produto_Codigo();
-                                codigo.Produto = prod1;
+                                codigo.Produto = produto;
                                 codigo.Codigo = item.CodigoProduto;
                                 repositorio.Salva(codigo);
 
                                 codigo = new LGT_Produto_Codigo();
-                                codigo.Produto = prod1;
+                                codigo.Produto = produto;
                                 codigo.Codigo = prodDN.Referencia;
                                 repositorio.Salva(codigo);
                             }
@@ -321,24 +318,24 @@ namespace WelleLio.Monitor
 
                         foreach (ProdutoEstoqueModel produtoEstoqueDN in ProdutoIntegracaoDN.ListarEstoqueProduto(filial.Nome_Conexao, item.CodigoProduto))
                         {
-                            LGT_Endereco_Estoque end1 = repositorio.Consulta<LGT_Endereco_Estoque>(x => x.Codigo == produtoEstoqueDN.CodigoEstoque && x.Filial == filial).FirstOrDefault();
-                            if (end1 == null)
+                            LGT_Endereco_Estoque endereco = repositorio.Consulta<LGT_Endereco_Estoque>(x => x.Codigo == produtoEstoqueDN.CodigoEstoque && x.Filial == filial).FirstOrDefault();
+                            if (endereco == null)
                             {
-                                end1 = new LGT_Endereco_Estoque();
-                                end1.Codigo = produtoEstoqueDN.CodigoEstoque;
-                                end1.Descricao = produtoEstoqueDN.CodigoEstoque;
-                                end1.Filial = filial;
-                                end1.Point = RetornarPointEndereco(produtoEstoqueDN.CodigoEstoque);
-                                repositorio.Salva(end1);
+                                endereco = new LGT_Endereco_Estoque();
+                                endereco.Codigo = produtoEstoqueDN.CodigoEstoque;
+                                endereco.Descricao = produtoEstoqueDN.CodigoEstoque;
+                                endereco.Filial = filial;
+                                endereco.Point = RetornarPointEndereco(produtoEstoqueDN.CodigoEstoque);
+                                repositorio.Salva(endereco);
                             }
 
-                            produtoEnderecoEstoque = repositorio.Consulta<LGT_Produto_Endereco_Estoque>(x => x.Produto == prod1 && x.Endereco_Estoque == end1).FirstOrDefault();
+                            produtoEnderecoEstoque = repositorio.Consulta<LGT_Produto_Endereco_Estoque>(x => x.Produto == produto && x.Endereco_Estoque == endereco).FirstOrDefault();
 
                             if (produtoEnderecoEstoque == null)
                             {
                                 produtoEnderecoEstoque = new LGT_Produto_Endereco_Estoque();
-                                produtoEnderecoEstoque.Endereco_Estoque = end1;
-                                produtoEnderecoEstoque.Produto = prod1;
+                                produtoEnderecoEstoque.Endereco_Estoque = endereco;
+                                produtoEnderecoEstoque.Produto = produto;
                             }
 
                             produtoEnderecoEstoque.Tipo_Endereco = Dominio.Enumerados.TipoEnderecoEstoque.Principal;
@@ -349,7 +346,7 @@ namespace WelleLio.Monitor
 
                         if (produtoEnderecoEstoque != null)
                         {
-                            List<LGT_Produto_Endereco_Estoque> produtoEnderecos = repositorio.Consulta<LGT_Produto_Endereco_Estoque>(x => x.Produto == prod1 && x.Endereco_Estoque.Filial == filial && x.Id_Produto_Endereco_Estoque != produtoEnderecoEstoque.Id_Produto_Endereco_Estoque).ToList();
+                            List<LGT_Produto_Endereco_Estoque> produtoEnderecos = repositorio.Consulta<LGT_Produto_Endereco_Estoque>(x => x.Produto == produto && x.Endereco_Estoque.Filial == filial && x.Id_Produto_Endereco_Estoque != produtoEnderecoEstoque.Id_Produto_Endereco_Estoque).ToList();
 
                             foreach (LGT_Produto_Endereco_Estoque registro in produtoEnderecos)
                             {
@@ -361,7 +358,7 @@ namespace WelleLio.Monitor
                         FIS_Nota_Fiscal_Item itemRegistro = new FIS_Nota_Fiscal_Item();
                         itemRegistro.Nota_Fiscal = nota;
                         itemRegistro.Sequencia = sequencia;
-                        itemRegistro.Produto = prod1;
+                        itemRegistro.Produto = produto;
                         itemRegistro.Quantidade = item.Quatidade;
                         repositorio.Salva(itemRegistro);
 
@@ -409,42 +406,42 @@ namespace WelleLio.Monitor
                     short sequencia = 1;
                     foreach (var item in pedidoDN.Itens)
                     {
-                        LGT_Produto prod1 = ProdutoRN.RetornarProdutoPelaFilial(item.CodigoProduto, filial);
+                        LGT_Produto produto = ProdutoRN.RetornarProdutoPelaFilial(item.CodigoProduto, filial);
 
-                        if (prod1 == null)
+                        if (produto == null)
                         {
                             LGT_Produto_Filial prodFil = repositorio.Consulta<LGT_Produto_Filial>(x => x.Codigo_Integracao == item.CodigoProduto).FirstOrDefault();
                             if (prodFil != null)
                             {
-                                LGT_Produto_Filial filial2 = new LGT_Produto_Filial();
-                                filial2.Produto = prodFil.Produto;
-                                filial2.Codigo_Integracao = prodFil.Codigo_Integracao;
-                                filial2.Filial = filial;
-                                repositorio.Salva(filial2);
-                                prod1 = prodFil.Produto;
+                                LGT_Produto_Filial novoProdutoFilial = new LGT_Produto_Filial();
+                                novoProdutoFilial.Produto = prodFil.Produto;
+                                novoProdutoFilial.Codigo_Integracao = prodFil.Codigo_Integracao;
+                                novoProdutoFilial.Filial = filial;
+                                repositorio.Salva(novoProdutoFilial);
+                                produto = prodFil.Produto;
                             }
                             else
                             {
                                 ProdutoModel prodDN = ProdutoIntegracaoDN.RetornaProduto(filial.Nome_Conexao, item.CodigoProduto);
-                                prod1 = new LGT_Produto();
-                                prod1.Descricao = !string.IsNullOrEmpty(prodDN.Descricao) ? prodDN.Descricao.Trim() : "";
-                                prod1.Unidade_Medida = prodDN.UnidadeMedida;
-                                prod1.Referencia = prodDN.Referencia;
-                                repositorio.Salva(prod1);
+                                produto = new LGT_Produto();
+                                produto.Descricao = !string.IsNullOrEmpty(prodDN.Descricao) ? prodDN.Descricao.Trim() : "";
+                                produto.Unidade_Medida = prodDN.UnidadeMedida;
+                                produto.Referencia = prodDN.Referencia;
+                                repositorio.Salva(produto);
 
                                 prodFil = new LGT_Produto_Filial();
-                                prodFil.Produto = prod1;
+                                prodFil.Produto = produto;
                                 prodFil.Filial = filial;
                                 prodFil.Codigo_Integracao = item.CodigoProduto;
                                 repositorio.Salva(prodFil);
 
                                 LGT_Produto_Codigo codigo = new LGT_Produto_Codigo();
-                                codigo.Produto = prod1;
+                                codigo.Produto = produto;
                                 codigo.Codigo = item.CodigoProduto;
                                 repositorio.Salva(codigo);
 
                                 codigo = new LGT_Produto_Codigo();
-                                codigo.Produto = prod1;
+                                codigo.Produto = produto;
                                 codigo.Codigo = prodDN.Referencia;
                                 repositorio.Salva(codigo);
                             }
@@ -466,13 +463,13 @@ namespace WelleLio.Monitor
                                 repositorio.Salva(endereco);
                             }
 
-                            produtoEnderecoEstoque = repositorio.Consulta<LGT_Produto_Endereco_Estoque>(x => x.Produto == prod1 && x.Endereco_Estoque == endereco).FirstOrDefault();
+                            produtoEnderecoEstoque = repositorio.Consulta<LGT_Produto_Endereco_Estoque>(x => x.Produto == produto && x.Endereco_Estoque == endereco).FirstOrDefault();
 
                             if (produtoEnderecoEstoque == null)
                             {
                                 produtoEnderecoEstoque = new LGT_Produto_Endereco_Estoque();
                                 produtoEnderecoEstoque.Endereco_Estoque = endereco;
-                                produtoEnderecoEstoque.Produto = prod1;
+                                produtoEnderecoEstoque.Produto = produto;
                             }
 
 
@@ -486,7 +483,7 @@ namespace WelleLio.Monitor
                         {
 
 
-                            List<LGT_Produto_Endereco_Estoque> produtoEnderecos = repositorio.Consulta<LGT_Produto_Endereco_Estoque>(x => x.Produto == prod1 && x.Endereco_Estoque.Filial == filial && x.Id_Produto_Endereco_Estoque != produtoEnderecoEstoque.Id_Produto_Endereco_Estoque).ToList();
+                            List<LGT_Produto_Endereco_Estoque> produtoEnderecos = repositorio.Consulta<LGT_Produto_Endereco_Estoque>(x => x.Produto == produto && x.Endereco_Estoque.Filial == filial && x.Id_Produto_Endereco_Estoque != produtoEnderecoEstoque.Id_Produto_Endereco_Estoque).ToList();
 
                             foreach (LGT_Produto_Endereco_Estoque registro in produtoEnderecos)
                             {
@@ -516,7 +513,7 @@ namespace WelleLio.Monitor
                 }
                 catch (Exception ex)
                 {
-                    WelleLio.Framework.Util.FileLog.GravarLog("Erro ao registrar pedido: " + pedidoDN.CodigoPedido + " Erro: " + ex.Message);
+                    FileLog.GravarLog("Erro ao registrar pedido: " + pedidoDN.CodigoPedido + " Erro: " + ex.Message);
                     dataPedidoComErro = dataPedidoComErro < pedidoDN.DataHoraPedido ? dataPedidoComErro : pedidoDN.DataHoraPedido;
                 }
                 dataUltimaIntegracao = pedidoDN.DataHoraPedido;
