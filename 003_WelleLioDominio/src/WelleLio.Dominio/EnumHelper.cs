@@ -68,7 +68,6 @@ namespace WelleLio.Dominio
                 {
                     int currentVal = Convert.ToInt16(Convert.ChangeType(val, type).ToString());
                     DescriptionAttribute description = (DescriptionAttribute) fieldInfo.GetCustomAttributes(typeof (DescriptionAttribute), true).FirstOrDefault();
-                    string strDescription = String.Empty;
                     return description != null ? description.Description : fieldInfo.Name;
                 }
             }
@@ -143,7 +142,6 @@ namespace WelleLio.Dominio
 
         public static string RetornaDescricaoEnum(Enum enumerador)
         {
-            string descricao = string.Empty;
             DescriptionAttribute atributo = (DescriptionAttribute)Attribute.GetCustomAttribute(enumerador.GetType().GetField(enumerador.ToString()), typeof(DescriptionAttribute));
            
             if (atributo != null)
