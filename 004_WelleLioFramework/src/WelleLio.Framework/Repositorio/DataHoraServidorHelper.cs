@@ -69,7 +69,7 @@ namespace WelleLio.Framework.Repositorio
 
         private static DateTime DataHora_SqlServer()
         {
-            NHibernate.ISessionFactory sf = Framework.Repositorio.Config.ConfigSingleton.GetInstancia().SessionFactory;
+            NHibernate.ISessionFactory sf = Config.ConfigSingleton.GetInstancia().SessionFactory;
 
             string query = "SELECT getdate()";
 

@@ -10,7 +10,7 @@ namespace WelleLio.Framework.Repositorio
 {
     public abstract class Repositorio<T> : IRepositorio<T> where T : IEntidade
     {
-        private ISessionFactory _sessionFacoty;
+        private ISessionFactory _sessionFactory;
         private ISession _session;
 
         #region Metodos A Serem Implementados
@@ -21,7 +21,7 @@ namespace WelleLio.Framework.Repositorio
         /// serão atualizados no cache e retornará para o cliente.
         /// 
         /// Caso queira utilizar a quantidade de memória existente para menos
-        /// clientes utilizar este komentodo para finalizar o cache.
+        /// clientes utilizar este método para finalizar o cache.
         /// 
         /// Este comando garante integridade de dados, evitando duplicidades.
         /// Consome mais memória.
@@ -221,7 +221,7 @@ namespace WelleLio.Framework.Repositorio
         /// <summary>
         /// Consulta a partir de uma condição da classe(linq).
         /// Porém está é feita diretamente no banco por um createCriteria
-        /// aoão ser usado o where, a consulta é feita e retornada 
+        /// ao ser usado o where, a consulta é feita e retornada 
         /// no momento. Este where foi adaptado ao criteria
         /// </summary>
         /// <param name="where"></param>
@@ -231,7 +231,7 @@ namespace WelleLio.Framework.Repositorio
         /// <summary>
         /// Consulta a partir de uma condição da classe(linq).
         /// Porém está é feita diretamente no banco por um createCriteria
-        /// aoão ser usado o where, a consulta é feita e retornada 
+        /// ao ser usado o where, a consulta é feita e retornada 
         /// no momento. Este where foi adaptado ao criteria
         /// </summary>
         /// <param name="where"></param>
@@ -240,7 +240,7 @@ namespace WelleLio.Framework.Repositorio
         /// <summary>
         /// Consulta a partir de uma condição da classe(linq).
         /// Porém está é feita diretamente no banco por um createCriteria
-        /// aoão ser usado o where, a consulta é feita e retornada 
+        /// ao ser usado o where, a consulta é feita e retornada 
         /// no momento. Este where foi adaptado ao criteria
         /// </summary>
         /// <param name="where"></param>
@@ -261,7 +261,7 @@ namespace WelleLio.Framework.Repositorio
         /// <summary>
         /// Consulta a partir de uma condição da classe(linq).
         /// Porém está é feita diretamente no banco por um createCriteria
-        /// aoão ser usado o where, a consulta é feita e retornada 
+        /// ao ser usado o where, a consulta é feita e retornada 
         /// no momento. Este where foi adaptado ao criteria
         /// </summary>
         /// <param name="where"></param>
@@ -270,7 +270,7 @@ namespace WelleLio.Framework.Repositorio
         /// <summary>
         /// Consulta a partir de uma condição da classe(linq).
         /// Porém está é feita diretamente no banco por um createCriteria
-        /// aoão ser usado o where, a consulta é feita e retornada 
+        /// ao ser usado o where, a consulta é feita e retornada 
         /// no momento. Este where foi adaptado ao criteria
         /// </summary>
         /// <param name="where"></param>
@@ -308,10 +308,10 @@ namespace WelleLio.Framework.Repositorio
         {
             get
             {
-                if (_sessionFacoty == null)
-                    _sessionFacoty = Config.ConfigSingleton.GetInstancia().SessionFactory;
+                if (_sessionFactory == null)
+                    _sessionFactory = Config.ConfigSingleton.GetInstancia().SessionFactory;
 
-                return _sessionFacoty;
+                return _sessionFactory;
             }
         }
 

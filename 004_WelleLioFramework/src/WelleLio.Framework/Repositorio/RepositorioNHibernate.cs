@@ -25,7 +25,7 @@ namespace WelleLio.Framework.Repositorio
         /// serão atualizados no cache e retornará para o cliente.
         /// 
         /// Caso queira utilizar a quantidade de memória existente para menos
-        /// clientes utilizar este komentodo para finalizar o cache.
+        /// clientes utilizar este método para finalizar o cache.
         /// 
         /// Este comando garante integridade de dados, evitando duplicidades.
         /// Consome mais memória.
@@ -467,7 +467,7 @@ namespace WelleLio.Framework.Repositorio
         /// <summary>
         /// Consulta a partir de uma condição da classe(linq).
         /// Porém está é feita diretamente no banco por um createCriteria
-        /// aoão ser usado o where, a consulta é feita e retornada 
+        /// ao ser usado o where, a consulta é feita e retornada 
         /// no momento. Este where foi adaptado ao criteria
         /// </summary>
         /// <param name="where"></param>
@@ -481,7 +481,7 @@ namespace WelleLio.Framework.Repositorio
         /// <summary>
         /// Consulta a partir de uma condição da classe(linq).
         /// Porém está é feita diretamente no banco por um createCriteria
-        /// aoão ser usado o where, a consulta é feita e retornada 
+        /// ao ser usado o where, a consulta é feita e retornada 
         /// no momento. Este where foi adaptado ao criteria
         /// </summary>
         /// <param name="where"></param>
@@ -496,7 +496,7 @@ namespace WelleLio.Framework.Repositorio
         /// <summary>
         /// Consulta a partir de uma condição da classe(linq).
         /// Porém está é feita diretamente no banco por um createCriteria
-        /// aoão ser usado o where, a consulta é feita e retornada 
+        /// ao ser usado o where, a consulta é feita e retornada 
         /// no momento. Este where foi adaptado ao criteria
         /// </summary>
         /// <param name="where"></param>
@@ -511,7 +511,7 @@ namespace WelleLio.Framework.Repositorio
         /// <summary>
         /// Consulta a partir de uma condição da classe(linq).
         /// Porém está é feita diretamente no banco por um createCriteria
-        /// aoão ser usado o where, a consulta é feita e retornada 
+        /// ao ser usado o where, a consulta é feita e retornada 
         /// no momento. Este where foi adaptado ao criteria
         /// </summary>
         /// <param name="where"></param>
@@ -525,7 +525,7 @@ namespace WelleLio.Framework.Repositorio
         /// <summary>
         /// Consulta a partir de uma condição da classe(linq).
         /// Porém está é feita diretamente no banco por um createCriteria
-        /// aoão ser usado o where, a consulta é feita e retornada 
+        /// ao ser usado o where, a consulta é feita e retornada 
         /// no momento. Este where foi adaptado ao criteria
         /// </summary>
         /// <param name="where"></param>
@@ -540,7 +540,7 @@ namespace WelleLio.Framework.Repositorio
         /// <summary>
         /// Consulta a partir de uma condição da classe(linq).
         /// Porém está é feita diretamente no banco por um createCriteria
-        /// aoão ser usado o where, a consulta é feita e retornada 
+        /// ao ser usado o where, a consulta é feita e retornada 
         /// no momento. Este where foi adaptado ao criteria
         /// </summary>
         /// <param name="where"></param>
@@ -561,7 +561,7 @@ namespace WelleLio.Framework.Repositorio
         /// <summary>
         /// Consulta a partir de uma condição da classe(linq).
         /// Porém está é feita diretamente no banco por um createCriteria
-        /// aoão ser usado o where, a consulta é feita e retornada 
+        /// ao ser usado o where, a consulta é feita e retornada 
         /// no momento. Este where foi adaptado ao criteria
         /// </summary>
         /// <param name="where"></param>

@@ -47,7 +47,7 @@ namespace WelleLio.Framework.Repositorio.Config
                 {
                     instancia = null;
                     instancia = new ConfigSingleton();
-                    instancia.SessionFactory = WelleLio.Framework.Repositorio.Config.FluentNHConfigurationSettings.CreateSessionFactory("", FluentNHConfigurationSettings.TipoBanco.Wellelio);                  
+                    instancia.SessionFactory = FluentNHConfigurationSettings.CreateSessionFactory("", FluentNHConfigurationSettings.TipoBanco.Wellelio);                  
                 }
                 catch (Exception ex)
                 {

@@ -96,11 +96,11 @@ namespace WelleLio.Framework.Repositorio.Config
         {
             IList<Assembly> assemblies = new List<Assembly>();
 
-            Assembly assemblyLM = AppDomain.CurrentDomain.GetAssemblies().Where(a => a.FullName.Contains(WELLELIO_DOMINIO_ASSEMBLY)).SingleOrDefault();
+            Assembly assemblyDominio = AppDomain.CurrentDomain.GetAssemblies().Where(a => a.FullName.Contains(WELLELIO_DOMINIO_ASSEMBLY)).SingleOrDefault();
 
-            if (assemblyLM != null)
+            if (assemblyDominio != null)
             {
-                assemblies.Add(assemblyLM);
+                assemblies.Add(assemblyDominio);
             }
             else
             {
@@ -192,12 +192,12 @@ namespace WelleLio.Framework.Repositorio.Config
                                     .ExposeConfiguration(BuildSchemaSelneLin)
                                     .BuildConfiguration().BuildSessionFactory();
 
-            SessionFactory sessionFactoryATR = new SessionFactory();
+            SessionFactory sessionFactoryCriada = new SessionFactory();
 
-            sessionFactoryATR.NomeConexao = nomeConexao;
-            sessionFactoryATR.ISessionFactory = newSessionFactory;
+            sessionFactoryCriada.NomeConexao = nomeConexao;
+            sessionFactoryCriada.ISessionFactory = newSessionFactory;
 
-            ListSessionFactory.Add(sessionFactoryATR);
+            ListSessionFactory.Add(sessionFactoryCriada);
 
             return newSessionFactory;
         }
@@ -206,11 +206,11 @@ namespace WelleLio.Framework.Repositorio.Config
         {
             IList<Assembly> assemblies = new List<Assembly>();
 
-            Assembly assemblyLM = AppDomain.CurrentDomain.GetAssemblies().Where(a => a.FullName.Contains(SELNELIN_DOMINIO_ASSEMBLY)).SingleOrDefault();
+            Assembly assemblyDominio = AppDomain.CurrentDomain.GetAssemblies().Where(a => a.FullName.Contains(SELNELIN_DOMINIO_ASSEMBLY)).SingleOrDefault();
 
-            if (assemblyLM != null)
+            if (assemblyDominio != null)
             {
-                assemblies.Add(assemblyLM);
+                assemblies.Add(assemblyDominio);
             }
             else
             {
@@ -300,12 +300,12 @@ namespace WelleLio.Framework.Repositorio.Config
                                     .ExposeConfiguration(BuildSchemaQUAVOVEX)
                                     .BuildConfiguration().BuildSessionFactory();
 
-            SessionFactory sessionFactoryATR = new SessionFactory();
+            SessionFactory sessionFactoryCriada = new SessionFactory();
 
-            sessionFactoryATR.NomeConexao = nomeConexao;
-            sessionFactoryATR.ISessionFactory = newSessionFactory;
+            sessionFactoryCriada.NomeConexao = nomeConexao;
+            sessionFactoryCriada.ISessionFactory = newSessionFactory;
 
-            ListSessionFactory.Add(sessionFactoryATR);
+            ListSessionFactory.Add(sessionFactoryCriada);
 
             return newSessionFactory;
         }
@@ -354,11 +354,11 @@ namespace WelleLio.Framework.Repositorio.Config
         {
             IList<Assembly> assemblies = new List<Assembly>();
 
-            Assembly assemblyLM = AppDomain.CurrentDomain.GetAssemblies().Where(a => a.FullName.Contains(QUAVOVEX_DOMINIO_ASSEMBLY)).SingleOrDefault();
+            Assembly assemblyDominio = AppDomain.CurrentDomain.GetAssemblies().Where(a => a.FullName.Contains(QUAVOVEX_DOMINIO_ASSEMBLY)).SingleOrDefault();
 
-            if (assemblyLM != null)
+            if (assemblyDominio != null)
             {
-                assemblies.Add(assemblyLM);
+                assemblies.Add(assemblyDominio);
             }
             else
             {
@@ -397,7 +397,7 @@ namespace WelleLio.Framework.Repositorio.Config
                                                                                 conexaoModel.UsuarioBancoDados,
                                                                                 conexaoModel.SenhaBancoDados);
 
-            return ((IPersistenceConfigurer)MsSqlConfiguration.MsSql2008.ConnectionString(connectionString).ShowSql());
+            return MsSqlConfiguration.MsSql2008.ConnectionString(connectionString).ShowSql();
         }
 
         private static IPersistenceConfigurer CriarConexaoOracle(Xml_Conexao conexaoModel)
@@ -409,7 +409,7 @@ namespace WelleLio.Framework.Repositorio.Config
                                                                                 conexaoModel.PortaBancoDados,
                                                                                 conexaoModel.NomeDatabase);
 
-            return ((IPersistenceConfigurer)OracleDataClientConfiguration.Oracle10.ConnectionString(connectionString));
+            return OracleDataClientConfiguration.Oracle10.ConnectionString(connectionString);
         }
 
         private static IPersistenceConfigurer CriarConexaoMySql(Xml_Conexao conexaoModel)
@@ -420,7 +420,7 @@ namespace WelleLio.Framework.Repositorio.Config
                                                                                 conexaoModel.UsuarioBancoDados,
                                                                                 conexaoModel.SenhaBancoDados);
 
-            return ((IPersistenceConfigurer)MySQLConfiguration.Standard.ConnectionString(connectionString));
+            return MySQLConfiguration.Standard.ConnectionString(connectionString);
         }
 
         private static IPersistenceConfigurer CriarConexaoPostgres(Xml_Conexao conexaoModel)
@@ -431,7 +431,7 @@ namespace WelleLio.Framework.Repositorio.Config
                                                                                  conexaoModel.UsuarioBancoDados,
                                                                                  conexaoModel.SenhaBancoDados);
 
-            return ((IPersistenceConfigurer)PostgreSQLConfiguration.PostgreSQL82.ConnectionString(connectionString));
+            return PostgreSQLConfiguration.PostgreSQL82.ConnectionString(connectionString);
         }
 
         private static IPersistenceConfigurer CriarConexaoFireBird(Xml_Conexao conexaoModel)
@@ -442,7 +442,7 @@ namespace WelleLio.Framework.Repositorio.Config
                                                                                 conexaoModel.UsuarioBancoDados,
                                                                                 conexaoModel.SenhaBancoDados);
 
-            return ((IPersistenceConfigurer)new FirebirdConfiguration().ConnectionString(connectionString));
+            return new FirebirdConfiguration().ConnectionString(connectionString);
         }
 
     }
