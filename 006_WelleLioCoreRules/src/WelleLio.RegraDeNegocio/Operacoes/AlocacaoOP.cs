@@ -39,11 +39,11 @@ namespace WelleLio.RegraDeNegocio.Operacoes
             foreach (ItemAlocacao_MV item in itens)
             {
                 LGT_Produto produto = repositorio.Retorna<LGT_Produto>(item.IdProduto);
-                ALC_Alocacao_Produto o = new ALC_Alocacao_Produto();
-                o.Alocacao = alocacao;
-                o.Produto = produto;
-                o.Quantidade = item.Quantidade;
-                repositorio.Salva(o);
+                ALC_Alocacao_Produto alocacaoProduto = new ALC_Alocacao_Produto();
+                alocacaoProduto.Alocacao = alocacao;
+                alocacaoProduto.Produto = produto;
+                alocacaoProduto.Quantidade = item.Quantidade;
+                repositorio.Salva(alocacaoProduto);
             }
 
             recebimento.Situacao_Alocacao = SituacaoAlocacaoConferenciaRecebimento.EmAlocacao;
@@ -73,11 +73,11 @@ namespace WelleLio.RegraDeNegocio.Operacoes
             foreach (ItemAlocacao_MV item in itens)
             {
                 LGT_Produto produto = repositorio.Retorna<LGT_Produto>(item.IdProduto);
-                ALC_Alocacao_Produto o = new ALC_Alocacao_Produto();
-                o.Alocacao = alocacao;
-                o.Produto = produto;
-                o.Quantidade = item.Quantidade;
-                repositorio.Salva(o);
+                ALC_Alocacao_Produto alocacaoProduto = new ALC_Alocacao_Produto();
+                alocacaoProduto.Alocacao = alocacao;
+                alocacaoProduto.Produto = produto;
+                alocacaoProduto.Quantidade = item.Quantidade;
+                repositorio.Salva(alocacaoProduto);
             }
 
             return alocacao;

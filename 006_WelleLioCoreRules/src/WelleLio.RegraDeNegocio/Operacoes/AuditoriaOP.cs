@@ -20,26 +20,26 @@ namespace WelleLio.RegraDeNegocio.Operacoes
                 throw new RegraDeNegocioException("Existem lotes em aberto.");
             }
 
-            var cs = sessao.Query<GER_Configuracao>()
+            var config = sessao.Query<GER_Configuracao>()
                 .Where(x => x.Filial == auditoria.Filial)
                 .FirstOrDefault();
 
-            if (cs == null)
+            if (config == null)
             {
                 throw new Exception("Não foi possível recuperar as configurações da Filial");
             }
 
-            if (cs.Inconformidade_Audit_Falta_Produto == null ||
-                cs.Inconformidade_Audit_Sobra_Produto == null ||
-                cs.Inconformidade_Audit_Produto_Nao_Consta == null)
+            if (config.Inconformidade_Audit_Falta_Produto == null ||
+                config.Inconformidade_Audit_Sobra_Produto == null ||
+                config.Inconformidade_Audit_Produto_Nao_Consta == null)
             {
                 throw new RegraDeNegocioException("Configurações das inconformidades não definidos");
             }
 
             var listInconformidades = new List<int>();
-            listInconformidades.Add(cs.Inconformidade_Audit_Falta_Produto.Id_Inconformidade);
-            listInconformidades.Add(cs.Inconformidade_Audit_Sobra_Produto.Id_Inconformidade);
-            listInconformidades.Add(cs.Inconformidade_Audit_Produto_Nao_Consta.Id_Inconformidade);
+            listInconformidades.Add(config.Inconformidade_Audit_Falta_Produto.Id_Inconformidade);
+            listInconformidades.Add(config.Inconformidade_Audit_Sobra_Produto.Id_Inconformidade);
+            listInconformidades.Add(config.Inconformidade_Audit_Produto_Nao_Consta.Id_Inconformidade);
             foreach (var item in sessao.Query<AUD_Auditoria_Inconformidade>().Where(x => x.Auditoria == auditoria && listInconformidades.Contains(x.Inconformidade_Geral.Inconformidade.Id_Inconformidade)))
             {
                 var inconformidadeGeral = item.Inconformidade_Geral;
@@ -78,7 +78,7 @@ namespace WelleLio.RegraDeNegocio.Operacoes
                     inconformidadeGeral.Id_Origem = auditoria.Id_Auditoria;
                     inconformidadeGeral.Data_Geracao = DateTime.Now;
                     inconformidadeGeral.Produto = item.Produto_Endereco_Estoque.Produto;
-                    inconformidadeGeral.Inconformidade = cs.Inconformidade_Audit_Falta_Produto;
+                    inconformidadeGeral.Inconformidade = config.Inconformidade_Audit_Falta_Produto;
                     inconformidadeGeral.Quantidade = item.Quantidade;
                     inconformidadeGeral.Situacao = Dominio.Enumerados.SituacaoInconformidadeGeral.Aberto;
                     inconformidadeGeral.Tipo = Dominio.Enumerados.TipoInconformidade.Auditoria;
@@ -99,7 +99,7 @@ namespace WelleLio.RegraDeNegocio.Operacoes
                     inconformidadeGeral.Id_Origem = auditoria.Id_Auditoria;
                     inconformidadeGeral.Data_Geracao = DateTime.Now;
                     inconformidadeGeral.Produto = item.Produto_Endereco_Estoque.Produto;
-                    inconformidadeGeral.Inconformidade = cs.Inconformidade_Audit_Falta_Produto;
+                    inconformidadeGeral.Inconformidade = config.Inconformidade_Audit_Falta_Produto;
                     inconformidadeGeral.Quantidade = dif;
                     inconformidadeGeral.Situacao = Dominio.Enumerados.SituacaoInconformidadeGeral.Aberto;
                     inconformidadeGeral.Tipo = Dominio.Enumerados.TipoInconformidade.Auditoria;
@@ -120,7 +120,7 @@ namespace WelleLio.RegraDeNegocio.Operacoes
                     inconformidadeGeral.Id_Origem = auditoria.Id_Auditoria;
                     inconformidadeGeral.Data_Geracao = DateTime.Now;
                     inconformidadeGeral.Produto = item.Produto_Endereco_Estoque.Produto;
-                    inconformidadeGeral.Inconformidade = cs.Inconformidade_Audit_Sobra_Produto;
+                    inconformidadeGeral.Inconformidade = config.Inconformidade_Audit_Sobra_Produto;
                     inconformidadeGeral.Quantidade = dif;
                     inconformidadeGeral.Situacao = Dominio.Enumerados.SituacaoInconformidadeGeral.Aberto;
                     inconformidadeGeral.Tipo = Dominio.Enumerados.TipoInconformidade.Auditoria;
@@ -147,7 +147,7 @@ namespace WelleLio.RegraDeNegocio.Operacoes
                 inconformidadeGeral.Id_Origem = auditoria.Id_Auditoria;
                 inconformidadeGeral.Data_Geracao = DateTime.Now;
                 inconformidadeGeral.Produto = sessao.Load<LGT_Produto>(coleta.IdProduto);
-                inconformidadeGeral.Inconformidade = cs.Inconformidade_Audit_Produto_Nao_Consta;
+                inconformidadeGeral.Inconformidade = config.Inconformidade_Audit_Produto_Nao_Consta;
                 inconformidadeGeral.Quantidade = coleta.Quantidade;
                 inconformidadeGeral.Situacao = Dominio.Enumerados.SituacaoInconformidadeGeral.Aberto;
                 inconformidadeGeral.Tipo = Dominio.Enumerados.TipoInconformidade.Auditoria;

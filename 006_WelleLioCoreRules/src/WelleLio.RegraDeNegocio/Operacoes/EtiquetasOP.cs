@@ -66,9 +66,9 @@ namespace WelleLio.RegraDeNegocio.Operacoes
                         break;
                     case TipoParametroEtiqueta.CodigoEnderecoEstoque:
                         string endereco = String.Empty;
-                        var end = ProdutoRN.RetornaEnderecoEstoqueProduto(produto);
-                        if(end != null )
-                            endereco = end.Codigo;
+                        var enderecoEstoque = ProdutoRN.RetornaEnderecoEstoqueProduto(produto);
+                        if(enderecoEstoque != null )
+                            endereco = enderecoEstoque.Codigo;
                         codFonte = codFonte.Replace(valorParametro, endereco);
                         break;
                     case TipoParametroEtiqueta.DescricaoProduto:

@@ -22,24 +22,24 @@ namespace WelleLio.RegraDeNegocio.Operacoes
                 throw new RegraDeNegocioException("Conferência inválida");
             }
 
-            var cs = sessao.Query<GER_Configuracao>()
+            var config = sessao.Query<GER_Configuracao>()
                 .Where(x => x.Filial == conferenciaExpedicao.Separacao.Filial)
                 .FirstOrDefault();
 
-            if (cs == null)
+            if (config == null)
             {
                 throw new Exception("Não foi possível recuperar as configurações da Filial");
             }
 
-            if (cs.Inconformidade_Exp_Falta_Produto_Nota == null ||
-                cs.Inconformidade_Exp_Produto_Nao_Consta == null)
+            if (config.Inconformidade_Exp_Falta_Produto_Nota == null ||
+                config.Inconformidade_Exp_Produto_Nao_Consta == null)
             {
                 throw new RegraDeNegocioException("Parametros das inconformidades não definidos");
             }
 
             var listInconformidades = new List<int>();
-            listInconformidades.Add(cs.Inconformidade_Exp_Falta_Produto_Nota.Id_Inconformidade);
-            listInconformidades.Add(cs.Inconformidade_Exp_Produto_Nao_Consta.Id_Inconformidade);
+            listInconformidades.Add(config.Inconformidade_Exp_Falta_Produto_Nota.Id_Inconformidade);
+            listInconformidades.Add(config.Inconformidade_Exp_Produto_Nao_Consta.Id_Inconformidade);
             foreach (var item in sessao.Query<EXP_Expedicao_Inconformidade>().Where(x => x.Expedicao == conferenciaExpedicao && listInconformidades.Contains(x.Inconformidade_Geral.Inconformidade.Id_Inconformidade)))
             {
                 var inconformidadeGeral = item.Inconformidade_Geral;
@@ -76,7 +76,7 @@ namespace WelleLio.RegraDeNegocio.Operacoes
                             var dif = qntSeparada - coleta.Quantidade;
                             var inconformidadeGeral = new GER_Inconformidade_Geral();
                             inconformidadeGeral.Filial = conferenciaExpedicao.Separacao.Filial;
-                            inconformidadeGeral.Inconformidade = cs.Inconformidade_Exp_Falta_Produto_Nota;
+                            inconformidadeGeral.Inconformidade = config.Inconformidade_Exp_Falta_Produto_Nota;
                             inconformidadeGeral.Produto = coleta.Produto;
                             inconformidadeGeral.Quantidade = dif;
                             inconformidadeGeral.Data_Geracao = DateTime.Now;
@@ -86,10 +86,10 @@ namespace WelleLio.RegraDeNegocio.Operacoes
                             inconformidadeGeral.Usuario_Responsavel = usuarioEncerramento;
                             sessao.SaveOrUpdate(inconformidadeGeral);
 
-                            var inconformidadeRebimento = new EXP_Expedicao_Inconformidade();
-                            inconformidadeRebimento.Inconformidade_Geral = inconformidadeGeral;
-                            inconformidadeRebimento.Expedicao = conferenciaExpedicao;
-                            sessao.SaveOrUpdate(inconformidadeRebimento);
+                            var inconformidadeExpedicao = new EXP_Expedicao_Inconformidade();
+                            inconformidadeExpedicao.Inconformidade_Geral = inconformidadeGeral;
+                            inconformidadeExpedicao.Expedicao = conferenciaExpedicao;
+                            sessao.SaveOrUpdate(inconformidadeExpedicao);
 
                         }
                     }
@@ -97,7 +97,7 @@ namespace WelleLio.RegraDeNegocio.Operacoes
                     {
                         var inconformidadeGeral = new GER_Inconformidade_Geral();
                         inconformidadeGeral.Filial = conferenciaExpedicao.Separacao.Filial;
-                        inconformidadeGeral.Inconformidade = cs.Inconformidade_Exp_Produto_Nao_Consta;
+                        inconformidadeGeral.Inconformidade = config.Inconformidade_Exp_Produto_Nao_Consta;
                         inconformidadeGeral.Produto = coleta.Produto;
                         inconformidadeGeral.Quantidade = coleta.Quantidade;
                         inconformidadeGeral.Data_Geracao = DateTime.Now;
@@ -107,10 +107,10 @@ namespace WelleLio.RegraDeNegocio.Operacoes
                         inconformidadeGeral.Usuario_Responsavel = usuarioEncerramento;
                         sessao.SaveOrUpdate(inconformidadeGeral);
 
-                        var inconformidadeRebimento = new EXP_Expedicao_Inconformidade();
-                        inconformidadeRebimento.Inconformidade_Geral = inconformidadeGeral;
-                        inconformidadeRebimento.Expedicao = conferenciaExpedicao;
-                        sessao.SaveOrUpdate(inconformidadeRebimento);
+                        var inconformidadeExpedicao = new EXP_Expedicao_Inconformidade();
+                        inconformidadeExpedicao.Inconformidade_Geral = inconformidadeGeral;
+                        inconformidadeExpedicao.Expedicao = conferenciaExpedicao;
+                        sessao.SaveOrUpdate(inconformidadeExpedicao);
                     }
                     
                 }
@@ -121,7 +121,7 @@ namespace WelleLio.RegraDeNegocio.Operacoes
                     if (coletas.Where(x => x.Produto == item.Produto_Endereco_Estoque.Produto).Count() == 0)
                     {
                         //Verificar se já existe inconformidade
-                        var inconformidade = cs.Inconformidade_Exp_Falta_Produto_Nota;
+                        var inconformidade = config.Inconformidade_Exp_Falta_Produto_Nota;
 
 
                     var expInconf = sessao.Query<EXP_Expedicao_Inconformidade>()
@@ -142,10 +142,10 @@ namespace WelleLio.RegraDeNegocio.Operacoes
                         inconformidadeGeral.Usuario_Responsavel = usuarioEncerramento;
                         sessao.SaveOrUpdate(inconformidadeGeral);
 
-                        var inconformidadeRebimento = new EXP_Expedicao_Inconformidade();
-                        inconformidadeRebimento.Inconformidade_Geral = inconformidadeGeral;
-                        inconformidadeRebimento.Expedicao = conferenciaExpedicao;
-                        sessao.SaveOrUpdate(inconformidadeRebimento);
+                        var inconformidadeExpedicao = new EXP_Expedicao_Inconformidade();
+                        inconformidadeExpedicao.Inconformidade_Geral = inconformidadeGeral;
+                        inconformidadeExpedicao.Expedicao = conferenciaExpedicao;
+                        sessao.SaveOrUpdate(inconformidadeExpedicao);
                     }
                     else
                     {

@@ -47,9 +47,9 @@ namespace WelleLio.RegraDeNegocio.Operacoes
             var inconsistenciasAnteriores = sessao.Query<RCB_Recebimento_Inconformidade>().Where(x => x.Recebimento == recebimento && x.Recebimento_Lote == null && listInconformidades.Contains(x.Inconformidade_Geral.Inconformidade.Id_Inconformidade));
             foreach (var item in inconsistenciasAnteriores)
             {
-                var inconse = item.Inconformidade_Geral;
+                var inconformidadeGeral = item.Inconformidade_Geral;
                 sessao.Delete(item);
-                sessao.Delete(inconse);
+                sessao.Delete(inconformidadeGeral);
             }
 
             RCB_Recebimento_Lote aliasLote = null;
@@ -71,14 +71,14 @@ namespace WelleLio.RegraDeNegocio.Operacoes
             FIS_Nota_Fiscal aliasNota = null;
             FIS_Nota_Fiscal_Item aliasNotaItem = null;
 
-            MV_ItemNota modeItemNota = null;
+            MV_ItemNota modelItemNota = null;
             listItemNotaMV = sessao.QueryOver(() => aliasNotaItem)
                                     .JoinAlias(n => n.Nota_Fiscal, () => aliasNota)
                                     .JoinAlias(x => x.Produto, () => aliasProduto)
                                     .JoinAlias(() => aliasNota.Recebimento, () => aliasRecebimento)
                                     .Where(() => aliasRecebimento.Id_Recebimento == recebimento.Id_Recebimento)
-                                    .SelectList(l => l.SelectGroup(() => aliasProduto.Id_Produto).WithAlias(() => modeItemNota.IdProduto)
-                                        .SelectSum(x => x.Quantidade).WithAlias(() => modeItemNota.Quantidade))
+                                    .SelectList(l => l.SelectGroup(() => aliasProduto.Id_Produto).WithAlias(() => modelItemNota.IdProduto)
+                                        .SelectSum(x => x.Quantidade).WithAlias(() => modelItemNota.Quantidade))
                                     .TransformUsing(Transformers.AliasToBean<MV_ItemNota>())
                                     .List<MV_ItemNota>();
 
@@ -284,15 +284,15 @@ namespace WelleLio.RegraDeNegocio.Operacoes
             FIS_Nota_Fiscal_Item aliasNotaItem = null;
             RCB_Recebimento aliasRecebimento = null;
 
-            MV_ItemNota modeItemNota = null;
+            MV_ItemNota modelItemNota = null;
             var listItemNotaMV = sessao.QueryOver(() => aliasNotaItem)
                                     .JoinAlias(n => n.Nota_Fiscal, () => aliasNota)
                                     .JoinAlias(x => x.Produto, () => aliasProduto)
                                     .JoinAlias(() => aliasNota.Recebimento, () => aliasRecebimento)
                                     .Where(() => aliasRecebimento.Id_Recebimento == recebimento.Id_Recebimento)
-                                    .SelectList(l => l.SelectGroup(() => aliasNota.Id_Nota_Fiscal).WithAlias(() => modeItemNota.IdNota)
-                                        .SelectGroup(() => aliasProduto.Id_Produto).WithAlias(() => modeItemNota.IdProduto)
-                                        .SelectSum(x => x.Quantidade).WithAlias(() => modeItemNota.Quantidade))
+                                    .SelectList(l => l.SelectGroup(() => aliasNota.Id_Nota_Fiscal).WithAlias(() => modelItemNota.IdNota)
+                                        .SelectGroup(() => aliasProduto.Id_Produto).WithAlias(() => modelItemNota.IdProduto)
+                                        .SelectSum(x => x.Quantidade).WithAlias(() => modelItemNota.Quantidade))
                                     .TransformUsing(Transformers.AliasToBean<MV_ItemNota>())
                                     .List<MV_ItemNota>();
 

@@ -190,79 +190,79 @@ namespace WelleLio.RegraDeNegocio.Regras.Logistica
         public static string RetornarCodigoTratado(string codigo, PES_Filial filial)
         {
             IRepositorio<IEntidade> repositorio = RepositorioFactory<IEntidade>.CriarRepositorio();
-            GER_Configuracao_Leitura_Codigo gER_Configuracao_Leitura_Codigo = repositorio.Consulta<GER_Configuracao_Leitura_Codigo>(x => x.Filial == filial).FirstOrDefault();
-            if (gER_Configuracao_Leitura_Codigo == null)
+            GER_Configuracao_Leitura_Codigo configuracao = repositorio.Consulta<GER_Configuracao_Leitura_Codigo>(x => x.Filial == filial).FirstOrDefault();
+            if (configuracao == null)
             {
                 return codigo;
             }
 
-            string str = codigo.Replace(" ", "");
-            if (!string.IsNullOrEmpty(gER_Configuracao_Leitura_Codigo.Adicionar_Char_Inicio))
+            string codigoTratado = codigo.Replace(" ", "");
+            if (!string.IsNullOrEmpty(configuracao.Adicionar_Char_Inicio))
             {
-                string[] strArrays = gER_Configuracao_Leitura_Codigo.Adicionar_Char_Inicio.Split(new char[] { ';' });
-                for (int i = 0; i < strArrays.Length; i++)
+                string[] caracteresInicio = configuracao.Adicionar_Char_Inicio.Split(new char[] { ';' });
+                for (int i = 0; i < caracteresInicio.Length; i++)
                 {
-                    string str1 = strArrays[i];
-                    str = string.Concat(str1, str);
+                    string caractere = caracteresInicio[i];
+                    codigoTratado = string.Concat(caractere, codigoTratado);
                 }
             }
-            if (!string.IsNullOrEmpty(gER_Configuracao_Leitura_Codigo.Adicionar_Char_Fim))
+            if (!string.IsNullOrEmpty(configuracao.Adicionar_Char_Fim))
             {
-                string[] strArrays1 = gER_Configuracao_Leitura_Codigo.Adicionar_Char_Fim.Split(new char[] { ';' });
-                for (int j = 0; j < strArrays1.Length; j++)
+                string[] caracteresFim = configuracao.Adicionar_Char_Fim.Split(new char[] { ';' });
+                for (int j = 0; j < caracteresFim.Length; j++)
                 {
-                    string str2 = strArrays1[j];
-                    str = string.Concat(str, str2);
+                    string caractere = caracteresFim[j];
+                    codigoTratado = string.Concat(codigoTratado, caractere);
                 }
             }
-            if (!string.IsNullOrEmpty(gER_Configuracao_Leitura_Codigo.Remover_Char))
+            if (!string.IsNullOrEmpty(configuracao.Remover_Char))
             {
-                string[] strArrays2 = gER_Configuracao_Leitura_Codigo.Remover_Char.Split(new char[] { ';' });
-                for (int k = 0; k < strArrays2.Length; k++)
+                string[] caracteresRemover = configuracao.Remover_Char.Split(new char[] { ';' });
+                for (int k = 0; k < caracteresRemover.Length; k++)
                 {
-                    string str3 = strArrays2[k];
-                    if (str3.Length > 0)
-                        str = str.Replace(str3, "");
+                    string caractere = caracteresRemover[k];
+                    if (caractere.Length > 0)
+                        codigoTratado = codigoTratado.Replace(caractere, "");
                 }
             }
-            if (!string.IsNullOrEmpty(gER_Configuracao_Leitura_Codigo.Remover_Char_Inicio))
+            if (!string.IsNullOrEmpty(configuracao.Remover_Char_Inicio))
             {
-                string[] strArrays3 = gER_Configuracao_Leitura_Codigo.Remover_Char_Inicio.Split(new char[] { ';' });
-                for (int l = 0; l < strArrays3.Length; l++)
+                string[] caracteresRemoverInicio = configuracao.Remover_Char_Inicio.Split(new char[] { ';' });
+                for (int l = 0; l < caracteresRemoverInicio.Length; l++)
                 {
-                    string str4 = strArrays3[l];
-                    while (str4.Length > 0 && str.StartsWith(str4))
+                    string caractere = caracteresRemoverInicio[l];
+                    while (caractere.Length > 0 && codigoTratado.StartsWith(caractere))
                     {
-                        str = str.Substring(str4.Length, str.Length - str4.Length);
+                        codigoTratado = codigoTratado.Substring(caractere.Length, codigoTratado.Length - caractere.Length);
                     }
                 }
 
             }
-            if (!string.IsNullOrEmpty(gER_Configuracao_Leitura_Codigo.Remover_Char_Fim))
+            if (!string.IsNullOrEmpty(configuracao.Remover_Char_Fim))
             {
-                string[] strArrays4 = gER_Configuracao_Leitura_Codigo.Remover_Char_Fim.Split(new char[] { ';' });
-                for (int m = 0; m < strArrays4.Length; m++)
+                string[] caracteresRemoverFim = configuracao.Remover_Char_Fim.Split(new char[] { ';' });
+                for (int m = 0; m < caracteresRemoverFim.Length; m++)
                 {
-                    string str5 = strArrays4[m];
-                    while (str5.Length > 0 && str.EndsWith(str5))
+                    string caractere = caracteresRemoverFim[m];
+                    while (caractere.Length > 0 && codigoTratado.EndsWith(caractere))
                     {
-                        str = str.Substring(0, str.Length - str5.Length);
+                        codigoTratado = codigoTratado.Substring(0, codigoTratado.Length - caractere.Length);
                     }
                 }
             }
-            if (gER_Configuracao_Leitura_Codigo.Remover_Tamanho_Inicio > 0 && gER_Configuracao_Leitura_Codigo.Remover_Tamanho_Inicio < str.Length)
+            if (configuracao.Remover_Tamanho_Inicio > 0 && configuracao.Remover_Tamanho_Inicio < codigoTratado.Length)
             {
-                str = str.Substring(gER_Configuracao_Leitura_Codigo.Remover_Tamanho_Inicio, str.Length - gER_Configuracao_Leitura_Codigo.Remover_Tamanho_Inicio);
+                codigoTratado = codigoTratado.Substring(configuracao.Remover_Tamanho_Inicio, codigoTratado.Length - configuracao.Remover_Tamanho_Inicio);
             }
-            if (gER_Configuracao_Leitura_Codigo.Remover_Tamanho_Fim > 0 && gER_Configuracao_Leitura_Codigo.Remover_Tamanho_Fim < str.Length)
+            if (configuracao.Remover_Tamanho_Fim > 0 && configuracao.Remover_Tamanho_Fim < codigoTratado.Length)
             {
-                str = str.Substring(0, str.Length - gER_Configuracao_Leitura_Codigo.Remover_Tamanho_Fim);
+                codigoTratado = codigoTratado.Substring(0, codigoTratado.Length - configuracao.Remover_Tamanho_Fim);
             }
-            if (gER_Configuracao_Leitura_Codigo.Tamanho_Maximo_Codigo > 0 && str.Length > gER_Configuracao_Leitura_Codigo.Tamanho_Maximo_Codigo)
+            if (configuracao.Tamanho_Maximo_Codigo > 0 && codigoTratado.Length > configuracao.Tamanho_Maximo_Codigo)
             {
-                str = str.Substring(0, gER_Configuracao_Leitura_Codigo.Tamanho_Maximo_Codigo);
+                codigoTratado = codigoTratado.Substring(0, configuracao.Tamanho_Maximo_Codigo);
             }
-            return str;
+            return codigoTratado;
         }
 
         public static string TratarCodigo(string codigo)
