@@ -27,7 +27,7 @@ namespace WelleLio.Relatorio.Alocacao
                 .JoinAlias(x => x.Alocacao, () => aliasAlocacao)
                 .JoinAlias(x => x.Produto_Endereco_Estoque, () => aliasProdutoEnderecoEstoque)
                 .JoinAlias(() => aliasProdutoEnderecoEstoque.Endereco_Estoque, () => aliasEnderecoEstoque)
-                .Where(() => aliasAlocacao.Data_Alocacao >= dataInicial && aliasAlocacao.Data_Alocacao <= dataFinal && (int)aliasAlocacao.Situacao == (int)Dominio.Enumerados.SituacaoAlocacao.Concluida)
+                .Where(() => aliasAlocacao.Data_Alocacao >= dataInicial && aliasAlocacao.Data_Alocacao <= dataFinal && aliasAlocacao.Situacao == Dominio.Enumerados.SituacaoAlocacao.Concluida)
                 .SelectList(l => l.SelectGroup(() => aliasEnderecoEstoque.Codigo).WithAlias(() => model.CodigoEndereco).SelectCount(() => aliasEnderecoEstoque.Codigo).WithAlias(() => model.Quantidade))
                 .TransformUsing(Transformers.AliasToBean<MV_Endereco_Alocado>()).List<MV_Endereco_Alocado>();
         }

@@ -74,7 +74,7 @@ namespace WelleLio.Relatorio.Recebimento
                 .JoinAlias(x => x.Recebimento_Lote, () => aliasRecebimentoLote)
                 .JoinAlias(() => aliasRecebimentoLote.Recebimento, () => aliasRecebimento)
                 .JoinAlias(x => x.Produto, () => aliasProduto)
-                .Where(() => aliasRecebimento.Data_Conferencia >= dataInicial && aliasRecebimento.Data_Conferencia <= dataFinal && ((int)aliasRecebimento.Situacao == (int)Dominio.Enumerados.SituacaoRecebimento.Concluido))
+                .Where(() => aliasRecebimento.Data_Conferencia >= dataInicial && aliasRecebimento.Data_Conferencia <= dataFinal && (aliasRecebimento.Situacao == Dominio.Enumerados.SituacaoRecebimento.Concluido))
                 .SelectList(l => l.SelectSum(() => aliasRecebimentoColeta.Quantidade)
                     .WithAlias(() => model.Quantidade).SelectGroup(() => aliasProduto.Id_Produto)
                     .WithAlias(() => model.IdProduto).SelectGroup(() => aliasProduto.Referencia)

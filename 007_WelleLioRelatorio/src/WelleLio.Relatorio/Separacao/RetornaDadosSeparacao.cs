@@ -48,16 +48,16 @@ namespace WelleLio.Relatorio.Separacao
             List<MV_Separacao> ModelViewSeparacao = new List<MV_Separacao>();
             foreach (SPR_Separacao separacao in listaSeparacao)
             {
-                MV_Separacao pedidoMV = new MV_Separacao();
-                pedidoMV.IdSeparacao = separacao.Id_Separacao;
+                MV_Separacao separacaoMV = new MV_Separacao();
+                separacaoMV.IdSeparacao = separacao.Id_Separacao;
 
-                pedidoMV.DataSeparacao = separacao.Data_Separacao;
-                pedidoMV.Situacao = separacao.Situacao;
-                pedidoMV.SituacaoExpedicao = separacao.SituacaoExpedicao;
-                pedidoMV.Data_Hora_Inicio = separacao.Data_Hora_Inicio;
-                pedidoMV.Data_Hora_Termino = separacao.Data_Hora_Termino;
+                separacaoMV.DataSeparacao = separacao.Data_Separacao;
+                separacaoMV.Situacao = separacao.Situacao;
+                separacaoMV.SituacaoExpedicao = separacao.SituacaoExpedicao;
+                separacaoMV.Data_Hora_Inicio = separacao.Data_Hora_Inicio;
+                separacaoMV.Data_Hora_Termino = separacao.Data_Hora_Termino;
 
-                ModelViewSeparacao.Add(pedidoMV);
+                ModelViewSeparacao.Add(separacaoMV);
             }
             return ModelViewSeparacao;
         }
@@ -76,7 +76,7 @@ namespace WelleLio.Relatorio.Separacao
                 .JoinAlias(x => x.Separacao, () => aliasSeparacao)
                 .JoinAlias(x => x.Produto_Endereco_Estoque, () => aliasProdutoEndEstoque)
                 .JoinAlias(() => aliasProdutoEndEstoque.Produto, () => aliasProduto)
-                .Where(() => aliasSeparacao.Data_Separacao >= dataInicial && aliasSeparacao.Data_Separacao <= dataFinal && (int)aliasSeparacao.Situacao == (int)Dominio.Enumerados.SituacaoSeparacao.Concluida)
+                .Where(() => aliasSeparacao.Data_Separacao >= dataInicial && aliasSeparacao.Data_Separacao <= dataFinal && aliasSeparacao.Situacao == Dominio.Enumerados.SituacaoSeparacao.Concluida)
                 .SelectList(l => l.SelectSum(() => aliasSeparacaoItem.Quantidade).WithAlias(() => model.Quantidade).SelectGroup(() => aliasProduto.Id_Produto).WithAlias(() => model.IdProduto).SelectGroup(() => aliasProduto.Referencia).WithAlias(() => model.Referencia).SelectGroup(() => aliasProduto.Descricao).WithAlias(() => model.Descricao))
                 .TransformUsing(Transformers.AliasToBean<MV_Produto_Separado>()).List<MV_Produto_Separado>();
         }
@@ -95,7 +95,7 @@ namespace WelleLio.Relatorio.Separacao
                 .JoinAlias(x => x.Separacao, () => aliasSeparacao)
                 .JoinAlias(x => x.Produto_Endereco_Estoque, () => aliasProdutoEnderecoEstoque)
                 .JoinAlias(() => aliasProdutoEnderecoEstoque.Endereco_Estoque, () => aliasEnderecoEstoque)
-                .Where(() => aliasSeparacao.Data_Separacao >= dataInicial && aliasSeparacao.Data_Separacao <= dataFinal && (int)aliasSeparacao.Situacao == (int)Dominio.Enumerados.SituacaoSeparacao.Concluida)
+                .Where(() => aliasSeparacao.Data_Separacao >= dataInicial && aliasSeparacao.Data_Separacao <= dataFinal && aliasSeparacao.Situacao == Dominio.Enumerados.SituacaoSeparacao.Concluida)
                 .SelectList(l => l.SelectGroup(() => aliasEnderecoEstoque.Codigo).WithAlias(() => model.CodigoEndereco).SelectCount(() => aliasEnderecoEstoque.Codigo).WithAlias(() => model.Quantidade))
                 .TransformUsing(Transformers.AliasToBean<MV_Endereco_Separado>()).List<MV_Endereco_Separado>();
         }
