@@ -11,8 +11,8 @@ namespace WelleLio.RegraDeNegocio
 		/// <param name="entidade">IEntidade. Entidade onde será validada suas dependencias e regras de negocio.</param>
 		public static void Validar(IEntidade entidade, TipoDeValidacao tipoDeValidacao)
 		{
-			ValidarEntidade<T> VE = new ValidarEntidade<T>();
-			VE.Validar(entidade, tipoDeValidacao);
+			ValidarEntidade<T> validarEntidade = new ValidarEntidade<T>();
+			validarEntidade.Validar(entidade, tipoDeValidacao);
         }
     }
 }
